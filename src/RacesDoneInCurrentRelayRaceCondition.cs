@@ -1,0 +1,11 @@
+using DataSerialization;
+
+public class RacesDoneInCurrentRelayRaceCondition : EligibilityConditionBase
+{
+    protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
+    {
+        // Races done come from RelayManager, not gameState; details give the range.
+        int diff = RelayManager.GetRacesDone();
+        return IsInRange(diff, details);
+    }
+}

@@ -1,0 +1,25 @@
+public class WorldTourSequenceCompleteCountCondition : EligibilityConditionBase
+{
+	protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
+	{
+		int num = 0;
+		string themeID = WorldTourThemeID(gameState, details);
+		foreach (string stringValue in details.StringValues)
+		{
+			// A sequence counts as complete when its last won level is the final index, which is
+			// the event count minus one.
+			int num2 = gameState.LastWonEventSequenceLevel(themeID, stringValue);
+			if (num2 == gameState.GetEventCountInSequenceFromProfile(themeID, stringValue) - 1)
+			{
+				num++;
+			}
+		}
+		// With no sequence names the count is zero and that zero is what gets range-checked.
+		return IsInRange(num, details);
+	}
+
+	protected override string HumanReadableValidConditionString(EligibilityConditionDetails details)
+	{
+		return "In " + HumanReadableThemeID(details) + " the number of sequences (" + string.Join(", ", details.StringValues.ToArray()) + ") complete is " + HumanReadableRange(details);
+	}
+}
