@@ -1,0 +1,2 @@
+// Namespaces of the game that its files import, whatever types they hold.
+namespace BossAlien.Localisation.Types { }

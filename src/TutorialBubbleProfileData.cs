@@ -1,0 +1,6 @@
+/// <summary>
+/// What the profile keeps of one tutorial bubble.
+/// </summary>
+public class TutorialBubbleProfileData
+{
+}

@@ -1,0 +1,48 @@
+// Stand-in for the EZ GUI user-interface kit (global namespace). Not the real package: sprites and
+// texts hold their size, colour, texture, text and visibility; nothing is drawn.
+using UnityEngine;
+
+public abstract class SpriteRoot : MonoBehaviour
+{
+	public float width;
+	public float height;
+
+	public void SetSize(float width, float height)
+	{
+		this.width = width;
+		this.height = height;
+	}
+}
+
+public abstract class SpriteBase : SpriteRoot
+{
+}
+
+public class SpriteText : MonoBehaviour
+{
+	/// <summary>Width of one character; TotalWidth is the longest line's length times this.</summary>
+	public float characterSize = 1f;
+
+	public string text;
+
+	public string Text
+	{
+		get { return text; }
+		set { text = value; }
+	}
+
+	public float TotalWidth
+	{
+		get
+		{
+			int longest = 0;
+			foreach (string line in (text ?? string.Empty).Split('\n'))
+				longest = System.Math.Max(longest, line.Length);
+			return longest * characterSize;
+		}
+	}
+}
+
+public class PackedSprite : SpriteBase
+{
+}
