@@ -10,6 +10,13 @@ public class GameStart : MonoBehaviour
 {
 	void Awake()
 	{
+		new PlayerProfileManager();
+		new SeasonServerDatabase();
+		new RaceEventQuery();
+		new CarDatabase().Load();
+		new TierXManager().Load();
+		new GameDatabase().Load();
+
 		GameObject audio = new GameObject("Fabric");
 		audio.AddComponent<FabricManager>();
 		audio.AddComponent<EventManager>();

@@ -64,3 +64,12 @@ public class RevenueTrackingConfiguration
 
 
 }
+
+/// <summary>
+/// The legal configuration: what revenue tracking may report.
+/// </summary>
+[Serializable]
+public class LegalConfiguration
+{
+    public RevenueTrackingConfiguration RevenueTracking = new RevenueTrackingConfiguration();
+}

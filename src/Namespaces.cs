@@ -1,2 +1,6 @@
 // Namespaces of the game that its files import, whatever types they hold.
 namespace BossAlien.Localisation.Types { }
+namespace CarsAndDriversEnums { }
+namespace CSR.Shared.Communication.Core { }
+namespace DataSerialization { }
+namespace Foundation { }

@@ -187,3 +187,5 @@ namespace UnityEngine
 		public static int height { get { return 768; } }
 	}
 }
+
+namespace UnityEngine.Analytics { }

@@ -19,6 +19,31 @@ public abstract class SceneTest : IDisposable
 		Scene.Clear();
 	}
 
+	/// <summary>Starts the game as the host does: the first scene's GameObject with GameStart.</summary>
+	protected static void Boot()
+	{
+		new GameObject("GameStart").AddComponent<GameStart>();
+	}
+
+	protected static PlayerProfile Profile
+	{
+		get { return PlayerProfileManager.Instance.ActiveProfile; }
+	}
+
+	/// <summary>Requirements read from JSON as the game reads them, evaluated against the live state.</summary>
+	protected static bool Eligible(string requirementsJson)
+	{
+		EligibilityRequirements requirements = JsonConverter.DeserializeObject<EligibilityRequirements>(requirementsJson);
+		requirements.Initialise();
+		return requirements.IsEligible(new GameStateFacade());
+	}
+
+	/// <summary>One condition of the given type and details, as its own requirement set.</summary>
+	protected static bool Condition(string type, string detailsJson = "{}")
+	{
+		return Eligible("{\"PossibleGameStates\":[{\"Conditions\":[{\"Type\":\"" + type + "\",\"Details\":" + detailsJson + "}]}]}");
+	}
+
 	protected static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)

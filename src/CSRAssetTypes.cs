@@ -1,0 +1,7 @@
+/// <summary>
+/// The kinds of asset the game loads.
+/// </summary>
+public enum CSRAssetTypes
+{
+	configuration_file,
+}

@@ -1,0 +1,29 @@
+using System;
+
+/// <summary>
+/// One car of the game, as the car data describes it.
+/// </summary>
+[Serializable]
+public class CarInfo
+{
+	public string Key { get; set; }
+	public string LongName { get; set; }
+	public string MediumName { get; set; }
+	public eCarTier BaseCarTier { get; set; }
+	public int CashPrice { get; set; }
+	public int GoldPrice { get; set; }
+	public bool UsesEvo { get; set; }
+
+	/// <summary>
+	/// A car with a price can be bought in the showroom.
+	/// </summary>
+	public bool IsAvailableToBuyInShowroom()
+	{
+		return CashPrice > 0 || GoldPrice > 0;
+	}
+
+	public bool UsesEvoUpgrades()
+	{
+		return UsesEvo;
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Gold prices of the mechanic.
+/// </summary>
+[Serializable]
+public class MechanicsData
+{
+}

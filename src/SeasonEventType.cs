@@ -1,0 +1,9 @@
+/// <summary>
+/// The kinds of event the events configuration holds.
+/// </summary>
+public enum SeasonEventType
+{
+	Season,
+	Event,
+	Overall,
+}

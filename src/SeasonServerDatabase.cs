@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The leaderboard statuses the game's server sends. No server is reached here: the lists stay
+/// empty unless a caller hands statuses in.
+/// </summary>
+public class SeasonServerDatabase
+{
+	public static SeasonServerDatabase Instance { get; private set; }
+
+	private readonly List<RtwEventInstance> pastStatuses = new List<RtwEventInstance>();
+	private readonly List<RtwEventInstance> unfinishedActiveStatuses = new List<RtwEventInstance>();
+
+	public SeasonServerDatabase()
+	{
+		Instance = this;
+	}
+
+	public List<RtwEventInstance> GetPastLeaderboardStatuses()
+	{
+		return pastStatuses;
+	}
+
+	public List<RtwEventInstance> GetUnfinishedActiveLeaderboardStatuses()
+	{
+		return unfinishedActiveStatuses;
+	}
+
+	public bool IsActiveEvent(int eventID)
+	{
+		return unfinishedActiveStatuses.Exists(status => status.event_id == eventID);
+	}
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// The car classes of the career, in order.
+/// </summary>
+public enum eCarTier
+{
+	TIER_1,
+	TIER_2,
+	TIER_3,
+	TIER_4,
+	TIER_5,
+}
