@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// A screen of the game. It registers with the screen manager when it wakes; the manager shows it
+/// while its ID is on top of the screen stack.
+/// </summary>
+public class CSRScreen : MonoBehaviour
+{
+	public virtual ScreenID ID
+	{
+		get { return ScreenID.Home; }
+	}
+
+	protected virtual void Awake()
+	{
+		CSRScreenManager.Instance.RegisterScreen(this);
+	}
+
+	/// <summary>
+	/// zAlreadyOnStack is true when the screen comes back to the top rather than being pushed anew.
+	/// </summary>
+	public virtual void OnActivate(bool zAlreadyOnStack)
+	{
+	}
+
+	public virtual void OnDeactivate()
+	{
+	}
+
+	protected virtual void Update()
+	{
+	}
+
+	public virtual bool HasBackButton()
+	{
+		return true;
+	}
+}

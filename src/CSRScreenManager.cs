@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The stack of screen IDs and the registered screen of each. Pushes and pops wait for the next
+/// frame, or for UpdateImmediately; the screen on top is the active one.
+/// </summary>
+public class CSRScreenManager : MonoBehaviour
+{
+	public static CSRScreenManager Instance { get; private set; }
+
+	private readonly List<ScreenID> stack = new List<ScreenID>();
+	private readonly Dictionary<ScreenID, CSRScreen> screens = new Dictionary<ScreenID, CSRScreen>();
+	private readonly Queue<System.Action> pending = new Queue<System.Action>();
+	private CSRScreen shown;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	public ScreenID CurrentScreen
+	{
+		get { return stack.Count > 0 ? stack[stack.Count - 1] : ScreenID.Home; }
+	}
+
+	/// <summary>
+	/// The registered screen of the current screen ID; null when none is registered.
+	/// </summary>
+	public CSRScreen ActiveScreen
+	{
+		get
+		{
+			CSRScreen screen;
+			return stack.Count > 0 && screens.TryGetValue(CurrentScreen, out screen) ? screen : null;
+		}
+	}
+
+	public CSRScreen ActiveCSRScreen
+	{
+		get { return ActiveScreen; }
+	}
+
+	public void RegisterScreen(CSRScreen screen)
+	{
+		screens[screen.ID] = screen;
+		if (screen != shown)
+		{
+			screen.gameObject.SetActive(false);
+		}
+	}
+
+	public void PushScreen(ScreenID screen)
+	{
+		pending.Enqueue(() => Show(screen, () => stack.Add(screen)));
+	}
+
+	/// <summary>
+	/// Pushes the history (oldest first) under the screen, so that back goes through it.
+	/// </summary>
+	public void PushScreenWithFakedHistory(ScreenID screen, ScreenID[] fakedHistory)
+	{
+		pending.Enqueue(() => Show(screen, () =>
+		{
+			stack.AddRange(fakedHistory);
+			stack.Add(screen);
+		}));
+	}
+
+	public void PopScreen()
+	{
+		pending.Enqueue(() => Show(null, () => stack.RemoveAt(stack.Count - 1)));
+	}
+
+	public void PopToScreen(ScreenID screen)
+	{
+		pending.Enqueue(() => Show(null, () =>
+		{
+			while (stack.Count > 0 && CurrentScreen != screen)
+			{
+				stack.RemoveAt(stack.Count - 1);
+			}
+		}));
+	}
+
+	/// <summary>
+	/// Applies the pushes and pops waiting for the next frame now.
+	/// </summary>
+	public void UpdateImmediately()
+	{
+		while (pending.Count > 0)
+		{
+			pending.Dequeue()();
+		}
+	}
+
+	void Update()
+	{
+		UpdateImmediately();
+	}
+
+	private void Show(ScreenID? pushed, System.Action changeStack)
+	{
+		if (shown != null)
+		{
+			shown.OnDeactivate();
+			shown.gameObject.SetActive(false);
+		}
+		bool alreadyOnStack = pushed.HasValue && stack.Contains(pushed.Value);
+		changeStack();
+		shown = ActiveScreen;
+		if (shown != null)
+		{
+			shown.gameObject.SetActive(true);
+			shown.OnActivate(alreadyOnStack || !pushed.HasValue);
+		}
+		if (ObjectiveManager.Instance != null)
+		{
+			ObjectiveManager.Instance.ScreenHasChanged(CurrentScreen);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// The career map: the game mode and map pane it shows, and the tier selected on it.
+/// </summary>
+public class CareerModeMapScreen : CSRScreen
+{
+	public static eGameMode CurrentGameMode;
+	public static int mapPaneSelected;
+
+	public override ScreenID ID
+	{
+		get { return ScreenID.CareerModeMap; }
+	}
+}
