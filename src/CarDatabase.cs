@@ -28,6 +28,11 @@ public class CarDatabase : ConfigurationAssetLoader
 		return cars[carDBKey];
 	}
 
+	public List<CarInfo> GetAllCars(System.Func<CarInfo, bool> filter)
+	{
+		return cars.Values.Where(filter).ToList();
+	}
+
 	/// <summary>
 	/// The cheapest cash price among the tier's cars sold for cash; 0 when none is.
 	/// </summary>

@@ -6,8 +6,18 @@ public class CareerModeMapScreen : CSRScreen
 	public static eGameMode CurrentGameMode;
 	public static int mapPaneSelected;
 
+	/// <summary>
+	/// The tier the map shows.
+	/// </summary>
+	public eCarTier SelectedTier { get; private set; }
+
 	public override ScreenID ID
 	{
 		get { return ScreenID.CareerModeMap; }
+	}
+
+	public void OnTierSelected(eCarTier tier)
+	{
+		SelectedTier = tier;
 	}
 }

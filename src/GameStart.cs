@@ -17,17 +17,32 @@ public class GameStart : MonoBehaviour
 		new TierXManager().Load();
 		new GameDatabase().Load();
 
-		GameObject audio = new GameObject("Fabric");
-		audio.AddComponent<FabricManager>();
-		audio.AddComponent<EventManager>();
-		audio.transform.parent = transform;
+		AddManager<CSRScreenManager>("ScreenManager");
+		AddManager<PopUpManager>("PopUpManager");
+		AddManager<CoroutineManager>("CoroutineManager");
+		ObjectiveManager objectives = AddManager<ObjectiveManager>("ObjectiveManager");
+		AddObjective<ObjectiveIntroduceWorldTour>(objectives);
+		AddObjective<ObjectiveBeatWorldTour>(objectives);
+		objectives.FindCompletedObjectives();
 
-		GameObject gui = new GameObject("GUICamera");
-		gui.AddComponent<GUICamera>();
-		gui.transform.parent = transform;
+		AddManager<FabricManager>("Fabric").gameObject.AddComponent<EventManager>();
+		AddManager<GUICamera>("GUICamera");
+		AddManager<TapjoyUnityInit>("Tapjoy");
 
-		GameObject tapjoy = new GameObject("Tapjoy");
-		tapjoy.AddComponent<TapjoyUnityInit>();
-		tapjoy.transform.parent = transform;
+		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
+	}
+
+	private T AddManager<T>(string name) where T : UnityEngine.Component
+	{
+		GameObject manager = new GameObject(name);
+		manager.transform.parent = transform;
+		return manager.AddComponent<T>();
+	}
+
+	private static void AddObjective<T>(ObjectiveManager objectives) where T : Objective
+	{
+		GameObject objective = new GameObject(typeof(T).Name);
+		objective.transform.parent = objectives.transform;
+		objective.AddComponent<T>();
 	}
 }

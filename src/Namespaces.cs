@@ -4,3 +4,5 @@ namespace CarsAndDriversEnums { }
 namespace CSR.Shared.Communication.Core { }
 namespace DataSerialization { }
 namespace Foundation { }
+namespace Logic { }
+namespace NewsSystem { }

@@ -1,16 +1,72 @@
+using System.Linq;
+using UnityEngine;
+
 /// <summary>
-/// Holds the game's objectives and tells them of the game's changes.
+/// Holds the game's objectives as components under its GameObject (decorators included), tells
+/// them of each screen change and records the completed ones in the profile.
 /// </summary>
-public class ObjectiveManager : UnityEngine.MonoBehaviour
+public class ObjectiveManager : MonoBehaviour
 {
 	public static ObjectiveManager Instance { get; private set; }
+
+	/// <summary>
+	/// The first objective still to do; multiplayer objectives are passed over while the profile
+	/// overrides them.
+	/// </summary>
+	public Objective CurrentObjective { get; private set; }
 
 	void Awake()
 	{
 		Instance = this;
 	}
 
+	private static PlayerProfile Profile
+	{
+		get { return PlayerProfileManager.Instance.ActiveProfile; }
+	}
+
+	private Objective[] Objectives
+	{
+		get { return GetComponentsInChildren<Objective>(); }
+	}
+
+	private bool IsOpen(Objective objective)
+	{
+		return objective.CompletionState() == eObjectiveState.NotComplete && !Profile.ObjectivesCompleted.Contains(objective.UID());
+	}
+
 	public void ScreenHasChanged(ScreenID newScreen)
 	{
+		FindCompletedObjectives();
+		foreach (Objective objective in Objectives.Where(IsOpen))
+		{
+			objective.ScreenHasChanged(newScreen);
+		}
+	}
+
+	public void FindCompletedObjectives()
+	{
+		foreach (Objective objective in Objectives.Where(o => o.CompletionState() == eObjectiveState.Complete))
+		{
+			if (!Profile.ObjectivesCompleted.Contains(objective.UID()))
+			{
+				Profile.ObjectivesCompleted.Add(objective.UID());
+			}
+		}
+		UpdateCurrentObjective();
+	}
+
+	public void RecordCompleted(int uid)
+	{
+		if (!Profile.ObjectivesCompleted.Contains(uid))
+		{
+			Profile.ObjectivesCompleted.Add(uid);
+		}
+		UpdateCurrentObjective();
+	}
+
+	public void UpdateCurrentObjective()
+	{
+		CurrentObjective = Objectives.FirstOrDefault(o => IsOpen(o) && !(Profile.OverrideRTWObjectives && o is ObjectiveMultiplayerBase));
 	}
 }

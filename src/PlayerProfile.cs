@@ -14,6 +14,15 @@ public class PlayerProfile
 	public string CurrentlySelectedCarDBKey { get; set; }
 	public List<int> EventsCompleted { get; set; } = new List<int>();
 	public int RacesEntered { get; set; }
+	public List<int> ObjectivesCompleted { get; set; } = new List<int>();
+	public bool HasSeenWorldTourIntro { get; set; }
+
+	/// <summary>
+	/// Set once multiplayer objectives give way to the career's.
+	/// </summary>
+	public bool OverrideRTWObjectives { get; set; }
+
+	public List<RateTheAppTrigger> RateTheAppTriggersShown { get; set; } = new List<RateTheAppTrigger>();
 
 	/// <summary>
 	/// Races left on the mechanic's tune-up; the mechanic is active while any are.
@@ -40,6 +49,20 @@ public class PlayerProfile
 	public CarGarageInstance GetCurrentCar()
 	{
 		return CarsOwned.Find(car => car.CarDBKey == CurrentlySelectedCarDBKey);
+	}
+
+	/// <summary>
+	/// From the tier's crew battle events completed: none, some or all.
+	/// </summary>
+	public BossChallengeStateEnum GetBossChallengeState(eCarTier tier)
+	{
+		RaceEventGroup crewBattle = GameDatabase.Instance.CareerConfiguration.CareerRaceEvents.GetTierEvents(tier).CrewBattleEvents;
+		int complete = crewBattle.NumEventsComplete();
+		if (complete == 0)
+		{
+			return BossChallengeStateEnum.NOT_STARTED;
+		}
+		return complete == crewBattle.NumOfEvents() ? BossChallengeStateEnum.FINISHED : BossChallengeStateEnum.IN_PROGRESS;
 	}
 
 	public bool IsCarOwned(string carDBKey)

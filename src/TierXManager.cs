@@ -39,6 +39,59 @@ public class TierXManager : ConfigurationAssetLoader
 		get { return themes.Select(theme => theme.ID); }
 	}
 
+	/// <summary>
+	/// The world tour is open once the career unlocks it and there are tour themes to play.
+	/// </summary>
+	public bool IsWorldTourAvailable()
+	{
+		return themes.Any(theme => !theme.IsOverview) && GameDatabase.Instance.Career.IsWorldTourUnlocked();
+	}
+
+	public bool IsOverviewThemeActive()
+	{
+		ThemeLayout theme = ThemeDescriptor;
+		return theme != null && theme.IsOverview;
+	}
+
+	/// <summary>
+	/// Finds the scene in the themes' data, the current theme's first.
+	/// </summary>
+	public bool GetNarrativeScene(string sceneID, out NarrativeScene scene)
+	{
+		scene = themes.OrderBy(theme => theme.ID != CurrentThemeName)
+			.SelectMany(theme => theme.NarrativeScenes)
+			.FirstOrDefault(narrative => narrative.ID == sceneID);
+		return scene != null;
+	}
+
+	/// <summary>
+	/// Puts each sequence's next pin of the current theme on the map, recording it as shown.
+	/// </summary>
+	public void RefreshThemeMap()
+	{
+		ThemeLayout theme = ThemeDescriptor;
+		if (theme == null)
+		{
+			return;
+		}
+		WorldTourThemeProgress progress = PlayerProfileManager.Instance.ActiveProfile.GetWorldTourProgress(theme.ID);
+		foreach (PinSequence sequence in theme.Sequences)
+		{
+			WorldTourSequenceProgress sequenceProgress = progress.GetSequence(sequence.ID);
+			int next = sequenceProgress.LastWonLevel + 1;
+			if (next >= sequence.Pins.Count)
+			{
+				continue;
+			}
+			sequenceProgress.LastShownLevel = next;
+			ScheduledPin pin = sequence.Pins[next];
+			if (pin.LifetimeGroup != null && progress.GetPinLifetime(pin.LifetimeGroup).RaceCountFirstShownAt < 0)
+			{
+				progress.GetPinLifetime(pin.LifetimeGroup).RaceCountFirstShownAt = progress.RacesWonSinceStateChange;
+			}
+		}
+	}
+
 	public ThemeLayout GetTheme(string themeID)
 	{
 		return themes.Find(theme => theme.ID == themeID);

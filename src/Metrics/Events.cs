@@ -1,0 +1,7 @@
+namespace Metrics
+{
+	public enum Events
+	{
+		WorldTourTutorial,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Metrics
+{
+	public enum Parameters
+	{
+		RTier,
+		Title,
+	}
+}

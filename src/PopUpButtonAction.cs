@@ -1,0 +1,4 @@
+/// <summary>
+/// What a popup button does.
+/// </summary>
+public delegate void PopUpButtonAction();

@@ -1,0 +1,7 @@
+/// <summary>
+/// The game's ready-made popups.
+/// </summary>
+public static class PopUpDatabase
+{
+	public static CommonPopUps Common { get; } = new CommonPopUps();
+}

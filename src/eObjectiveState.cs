@@ -1,0 +1,9 @@
+/// <summary>
+/// Where an objective stands.
+/// </summary>
+public enum eObjectiveState
+{
+	NotComplete,
+	Complete,
+	Disabled,
+}
