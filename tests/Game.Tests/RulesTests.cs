@@ -27,8 +27,8 @@ public class RulesTests : SceneTest
 	{
 		FlowConditionsConfiguration flows = GameDatabase.Instance.FlowConditions.Configuration;
 		Assert.False(flows.IsFlowConditionValid("OfferSuperNitrous", new GameStateFacade()));
-		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "Mini" });
-		Profile.CurrentlySelectedCarDBKey = "Mini";
+		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "MiniCooperS_RWF" });
+		Profile.CurrentlySelectedCarDBKey = "MiniCooperS_RWF";
 		Profile.RacesEntered = 1;
 		Assert.True(flows.IsFlowConditionValid("OfferSuperNitrous", new GameStateFacade()));
 		Assert.True(flows.IsFlowConditionValid("NoSuchFlow", new GameStateFacade()));
@@ -76,12 +76,12 @@ public class RulesTests : SceneTest
 	{
 		Assert.False(Condition("CarOwnedInTier", "{\"TierEnum\":\"TIER_4\"}"));
 		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "SportsEvo", IsPro = true, EvoPartsEarned = { 2, 0, 3 }, NumEvoPartsSpent = 4 });
-		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "Mini" });
+		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "MiniCooperS_RWF" });
 		Assert.True(Condition("CarOwnedInTier", "{\"TierEnum\":\"TIER_4\"}"));
 		Assert.True(Condition("IsProCarOwned", "{\"StringValue\":\"SportsEvo\"}"));
 		Assert.False(Condition("IsProCarOwned", "{\"StringValue\":\"Mini\"}"));
 
-		Profile.CurrentlySelectedCarDBKey = "Mini";
+		Profile.CurrentlySelectedCarDBKey = "MiniCooperS_RWF";
 		Assert.False(Condition("CurrentCarUsesEvoParts"));
 		Profile.CurrentlySelectedCarDBKey = "SportsEvo";
 		Assert.True(Condition("CurrentCarUsesEvoParts"));
