@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// One car of the game, as the car data describes it.
@@ -13,6 +14,11 @@ public class CarInfo
 	public int CashPrice { get; set; }
 	public int GoldPrice { get; set; }
 	public bool UsesEvo { get; set; }
+
+	/// <summary>
+	/// The time in seconds to beat for each star; a car without them gives no star.
+	/// </summary>
+	public Dictionary<StarType, float> StarTimes { get; set; } = new Dictionary<StarType, float>();
 
 	/// <summary>
 	/// A car with a price can be bought in the showroom.

@@ -13,6 +13,9 @@ public class GameStart : MonoBehaviour
 		new PlayerProfileManager();
 		new SeasonServerDatabase();
 		new RaceEventQuery();
+		new SocialController();
+		new FriendsRewardManager();
+		new ServerSynchronisedTime();
 		new CarDatabase().Load();
 		new TierXManager().Load();
 		new GameDatabase().Load();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 
 /// <summary>
 /// Everything the game keeps about the player; saved and loaded whole by PlayerProfileManager.
@@ -14,6 +15,41 @@ public class PlayerProfile
 	public string CurrentlySelectedCarDBKey { get; set; }
 	public List<int> EventsCompleted { get; set; } = new List<int>();
 	public int RacesEntered { get; set; }
+	public int RacesWon { get; set; }
+	public int FriendRacesWon { get; set; }
+	public int FriendRacesLost { get; set; }
+	public int OnlineRacesWon { get; set; }
+	public List<int> ObjectivesCompleted { get; set; } = new List<int>();
+	public List<eLegacyObjective> LegacyObjectivesCompleted { get; set; } = new List<eLegacyObjective>();
+	public bool HasVisitedMechanicScreen { get; set; }
+
+	/// <summary>
+	/// The player's best time in each car (by key) and, for race-your-friends rewards, the star
+	/// each car was last rewarded for.
+	/// </summary>
+	public Dictionary<string, float> BestCarTimes { get; set; } = new Dictionary<string, float>();
+	public Dictionary<string, StarType> FriendsStarsRewarded { get; set; } = new Dictionary<string, StarType>();
+
+	/// <summary>
+	/// DateTime.MinValue for never.
+	/// </summary>
+	public DateTime DailyBattlesLastEventAt { get; set; } = DateTime.MinValue;
+
+	/// <summary>
+	/// Local time.
+	/// </summary>
+	public DateTime LastBundleOfferTimeShown { get; set; } = DateTime.MinValue;
+
+	/// <summary>
+	/// How often each popup (by ID) was seen, and when it was first seen (UTC).
+	/// </summary>
+	public Dictionary<int, int> PopupSeenCounts { get; set; } = new Dictionary<int, int>();
+	public Dictionary<int, DateTime> PopupFirstSeenTimes { get; set; } = new Dictionary<int, DateTime>();
+
+	/// <summary>
+	/// The leaderboard ID of the multiplayer season last played; -1 for none.
+	/// </summary>
+	public int SeasonLastPlayedLeaderboardID { get; set; } = -1;
 
 	/// <summary>
 	/// Races left on the mechanic's tune-up; the mechanic is active while any are.
@@ -35,6 +71,73 @@ public class PlayerProfile
 	public int GetCurrentCash()
 	{
 		return Cash;
+	}
+
+	public int GetCurrentGold()
+	{
+		return Gold;
+	}
+
+	/// <summary>
+	/// Friend races end in a win or a loss.
+	/// </summary>
+	[JsonIgnore]
+	public int FriendRacesPlayed
+	{
+		get { return FriendRacesWon + FriendRacesLost; }
+	}
+
+	[JsonIgnore]
+	public int EventsCompletedTier1
+	{
+		get { return EventsCompletedInTier(eCarTier.TIER_1); }
+	}
+
+	[JsonIgnore]
+	public int EventsCompletedTier2
+	{
+		get { return EventsCompletedInTier(eCarTier.TIER_2); }
+	}
+
+	[JsonIgnore]
+	public int EventsCompletedTier3
+	{
+		get { return EventsCompletedInTier(eCarTier.TIER_3); }
+	}
+
+	[JsonIgnore]
+	public int EventsCompletedTier4
+	{
+		get { return EventsCompletedInTier(eCarTier.TIER_4); }
+	}
+
+	[JsonIgnore]
+	public int EventsCompletedTier5
+	{
+		get { return EventsCompletedInTier(eCarTier.TIER_5); }
+	}
+
+	/// <summary>
+	/// The completed events among the career's events of the tier.
+	/// </summary>
+	private int EventsCompletedInTier(eCarTier tier)
+	{
+		return GameDatabase.Instance.CareerConfiguration.CareerRaceEvents.GetTierEvents(tier).Groups.Sum(group => group.NumEventsComplete());
+	}
+
+	public int GetPopupSeenCount(int popupID)
+	{
+		int count;
+		return PopupSeenCounts.TryGetValue(popupID, out count) ? count : 0;
+	}
+
+	/// <summary>
+	/// DateTime.MinValue for a popup never seen.
+	/// </summary>
+	public DateTime GetPopupFirstSeenTime(int popupID)
+	{
+		DateTime time;
+		return PopupFirstSeenTimes.TryGetValue(popupID, out time) ? time : DateTime.MinValue;
 	}
 
 	public CarGarageInstance GetCurrentCar()

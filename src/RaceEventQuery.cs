@@ -20,4 +20,18 @@ public class RaceEventQuery
 	{
 		return tierEvents.CrewBattleEvents.RaceEvents.FirstOrDefault(raceEvent => !onlyUncompleted || !raceEvent.IsCompleted());
 	}
+
+	/// <summary>
+	/// Tier 1 is open from the start; each later tier opens when the boss challenge of the tier
+	/// before it is finished.
+	/// </summary>
+	public eCarTier getHighestUnlockedClass()
+	{
+		eCarTier highest = eCarTier.TIER_1;
+		while (highest < eCarTier.TIER_5 && BoostNitrous.TierBossChallengeFinished(highest))
+		{
+			highest++;
+		}
+		return highest;
+	}
 }

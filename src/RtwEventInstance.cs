@@ -7,4 +7,5 @@ using System;
 public class RtwEventInstance
 {
 	public int event_id;
+	public int leaderboard_id;
 }

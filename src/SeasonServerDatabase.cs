@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// The leaderboard statuses the game's server sends. No server is reached here: the lists stay
@@ -29,5 +30,15 @@ public class SeasonServerDatabase
 	public bool IsActiveEvent(int eventID)
 	{
 		return unfinishedActiveStatuses.Exists(status => status.event_id == eventID);
+	}
+
+	/// <summary>
+	/// The newest (highest) leaderboard ID among the unfinished active statuses of seasons; -1 when
+	/// no season is active.
+	/// </summary>
+	public int GetMostRecentActiveSeasonLeaderboardID()
+	{
+		List<RtwEventInstance> seasons = unfinishedActiveStatuses.FindAll(status => GameDatabase.Instance.Events.Seasons.ContainsEvent(status.event_id));
+		return seasons.Count == 0 ? -1 : seasons.Max(status => status.leaderboard_id);
 	}
 }

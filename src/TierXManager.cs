@@ -15,6 +15,8 @@ public class TierXManager : ConfigurationAssetLoader
 	/// </summary>
 	public string CurrentThemeName { get; set; }
 
+	public PinScheduler PinSchedule { get; private set; } = new PinScheduler();
+
 	public TierXManager() : base(CSRAssetTypes.configuration_file, "WorldTourThemes")
 	{
 		Instance = this;

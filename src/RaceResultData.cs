@@ -1,0 +1,7 @@
+/// <summary>
+/// One racer's result in a race.
+/// </summary>
+public class RaceResultData
+{
+	public bool IsWinner { get; set; }
+}
