@@ -1,5 +1,5 @@
 // The start: plays Unity's part. Creates the first scene's GameObject with GameStart, runs the
-// frame loop for the number of frames given (60 by default), then prints the scene as text.
+// frame loop for the number of frames given (60 by default), prints the scene as text and quits.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -15,6 +15,7 @@ public static class Program
 		Console.WriteLine("Scene after " + frames + " frames:");
 		foreach (GameObject root in Scene.RootObjects)
 			Print(root);
+		Scene.ApplicationQuit();
 		return 0;
 	}
 

@@ -16,6 +16,11 @@ public class GameStart : MonoBehaviour
 		new CarDatabase().Load();
 		new TierXManager().Load();
 		new GameDatabase().Load();
+		new UserManager();
+		new GooglePlayGamesController();
+		new GameCenterController();
+		new SocialController();
+		new AppStore();
 
 		GameObject audio = new GameObject("Fabric");
 		audio.AddComponent<FabricManager>();
@@ -29,5 +34,9 @@ public class GameStart : MonoBehaviour
 		GameObject tapjoy = new GameObject("Tapjoy");
 		tapjoy.AddComponent<TapjoyUnityInit>();
 		tapjoy.transform.parent = transform;
+
+		GameObject tracking = new GameObject("UASDKIntegration");
+		tracking.AddComponent<UASDKIntegration>();
+		tracking.transform.parent = transform;
 	}
 }

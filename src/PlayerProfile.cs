@@ -57,4 +57,12 @@ public class PlayerProfile
 		WorldTourAnimationsCompleted completed = WorldTourAnimationsCompleted.Find(entry => entry.ThemeID == themeID);
 		return completed != null && completed.AmimCompletedForTheme.Contains(eventID);
 	}
+
+	/// <summary>
+	/// The player's level: 1 to begin with, and one more for each career event completed.
+	/// </summary>
+	public int GetPlayerLevel()
+	{
+		return 1 + EventsCompleted.Count;
+	}
 }

@@ -92,26 +92,26 @@ namespace UnityEngine
 
 		private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		internal static MethodInfo Find(Type type, string method)
+		internal static MethodInfo Find(Type type, string method, Type[] parameters)
 		{
 			if (!methods.TryGetValue((type, method), out MethodInfo info))
 			{
 				for (Type t = type; info == null && t != null && t != typeof(Behaviour); t = t.BaseType)
-					info = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+					info = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, parameters, null);
 				methods[(type, method)] = info;
 			}
 			return info;
 		}
 
 		/// <summary>Calls a message method (Awake, Start, Update...) if the component declares it.</summary>
-		internal void Call(string method)
+		internal void Call(string method, params object[] args)
 		{
-			MethodInfo info = Find(GetType(), method);
+			MethodInfo info = Find(GetType(), method, Type.GetTypeArray(args));
 			if (info == null)
 				return;
 			try
 			{
-				object result = info.Invoke(this, null);
+				object result = info.Invoke(this, args);
 				if (result is IEnumerator routine && this is MonoBehaviour mb)
 					mb.StartCoroutine(routine);
 			}
@@ -469,6 +469,21 @@ namespace UnityEngine
 						before?.Invoke(b);
 						b.Call(method);
 					}
+		}
+
+		/// <summary>The application goes to the background (true) or comes back (false): OnApplicationPause.</summary>
+		public static void ApplicationPause(bool paused) { Send("OnApplicationPause", paused); }
+
+		/// <summary>The application quits: OnApplicationQuit. The objects stay until the scene is cleared.</summary>
+		public static void ApplicationQuit() { Send("OnApplicationQuit"); }
+
+		/// <summary>Sends an application message to every awake component of the active objects.</summary>
+		private static void Send(string method, params object[] args)
+		{
+			foreach (GameObject g in objects.ToList())
+				foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
+					if (!b.destroyed && b.awoken && g.activeInHierarchy)
+						b.Call(method, args);
 		}
 
 		/// <summary>Destroys every object and stops every coroutine (a new scene).</summary>

@@ -124,6 +124,7 @@ public class RulesTests : SceneTest
 		Profile.Cash = 1234;
 		Profile.GetWorldTourProgress("TierX_Europe").CompletionLevel = ThemeCompletionLevel.LEVEL_2;
 		PlayerProfileManager.Instance.RequestImmediateSaveActiveProfile();
+		Scene.ApplicationQuit();
 		Scene.Clear();
 		Boot();
 		Assert.Equal(1234, Profile.Cash);

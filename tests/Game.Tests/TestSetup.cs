@@ -14,8 +14,10 @@ public abstract class SceneTest : IDisposable
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
 	}
 
+	/// <summary>The application quits at the end of each test, as it would before the next start.</summary>
 	public void Dispose()
 	{
+		Scene.ApplicationQuit();
 		Scene.Clear();
 	}
 
