@@ -19,6 +19,10 @@ public class GameStart : MonoBehaviour
 		new CarDatabase().Load();
 		new TierXManager().Load();
 		new GameDatabase().Load();
+		new UserManager();
+		new GooglePlayGamesController();
+		new GameCenterController();
+		new AppStore();
 
 		AddManager<CSRScreenManager>("ScreenManager");
 		AddManager<PopUpManager>("PopUpManager");
@@ -31,6 +35,7 @@ public class GameStart : MonoBehaviour
 		AddManager<FabricManager>("Fabric").gameObject.AddComponent<EventManager>();
 		AddManager<GUICamera>("GUICamera");
 		AddManager<TapjoyUnityInit>("Tapjoy");
+		AddManager<UASDKIntegration>("UASDKIntegration");
 
 		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
 	}
