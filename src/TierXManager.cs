@@ -79,14 +79,12 @@ public class TierXManager : ConfigurationAssetLoader
 		WorldTourThemeProgress progress = PlayerProfileManager.Instance.ActiveProfile.GetWorldTourProgress(theme.ID);
 		foreach (PinSequence sequence in theme.Sequences)
 		{
-			WorldTourSequenceProgress sequenceProgress = progress.GetSequence(sequence.ID);
-			int next = sequenceProgress.LastWonLevel + 1;
-			if (next >= sequence.Pins.Count)
+			ScheduledPin pin = PinSchedule.GetCurrentPinInSequence(new GameStateFacade(), sequence.ID);
+			if (pin == null)
 			{
 				continue;
 			}
-			sequenceProgress.LastShownLevel = next;
-			ScheduledPin pin = sequence.Pins[next];
+			progress.GetSequence(sequence.ID).LastShownLevel = pin.Level;
 			if (pin.LifetimeGroup != null && progress.GetPinLifetime(pin.LifetimeGroup).RaceCountFirstShownAt < 0)
 			{
 				progress.GetPinLifetime(pin.LifetimeGroup).RaceCountFirstShownAt = progress.RacesWonSinceStateChange;

@@ -105,6 +105,7 @@ public class ObjectiveTests : SceneTest
 		Assert.Equal(eObjectiveState.NotComplete, decorator.CompletionState());
 		PopUpManager.Instance.ConfirmPopUp();
 		Assert.Equal(ThemeCompletionLevel.LEVEL_3, Profile.GetWorldTourProgress("TierX_Europe").CompletionLevel);
+		Assert.Equal(0, Profile.GetWorldTourProgress("TierX_Europe").GetSequence("Sprint").LastShownLevel);
 		Assert.Equal(Metrics.Events.WorldTourTutorial, Metrics.Log.Recorded.Last().Key);
 		Assert.Equal("TEXT_POPUPS_WT_EUROPE_TITLE", Metrics.Log.Recorded.Last().Value[Metrics.Parameters.Title]);
 		Assert.Equal(eObjectiveState.Complete, decorator.CompletionState());
