@@ -28,6 +28,12 @@ public class CarDatabase : ConfigurationAssetLoader
 		return cars[carDBKey];
 	}
 
+	public CarInfo GetCarOrNull(string carDBKey)
+	{
+		CarInfo car;
+		return cars.TryGetValue(carDBKey, out car) ? car : null;
+	}
+
 	public List<CarInfo> GetAllCars(System.Func<CarInfo, bool> filter)
 	{
 		return cars.Values.Where(filter).ToList();

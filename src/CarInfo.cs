@@ -15,6 +15,11 @@ public class CarInfo
 	public bool UsesEvo { get; set; }
 
 	/// <summary>
+	/// The multiplayer season whose play unlocks the car; 0 for a car no season unlocks.
+	/// </summary>
+	public int CarUnlocksInSeason { get; set; }
+
+	/// <summary>
 	/// A car with a price can be bought in the showroom.
 	/// </summary>
 	public bool IsAvailableToBuyInShowroom()

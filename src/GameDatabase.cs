@@ -13,6 +13,13 @@ public class GameDatabase
 	public CareerDatabase Career { get; private set; }
 	public OfferPackDatabase OfferPacks { get; private set; }
 	public CarePackagesDatabase CarePackages { get; private set; }
+	public RPBonusDatabase RPBonuses { get; private set; }
+	public AdDatabase Ad { get; private set; }
+
+	public RPBonusConfiguration RPBonusConfiguration
+	{
+		get { return RPBonuses.Configuration; }
+	}
 
 	public CareerConfiguration CareerConfiguration
 	{
@@ -30,6 +37,8 @@ public class GameDatabase
 		Career = new CareerDatabase();
 		OfferPacks = new OfferPackDatabase();
 		CarePackages = new CarePackagesDatabase();
+		RPBonuses = new RPBonusDatabase();
+		Ad = new AdDatabase();
 	}
 
 	public void Load()
@@ -38,5 +47,7 @@ public class GameDatabase
 		{
 			loader.Load();
 		}
+		RPBonuses.Load();
+		Ad.Load();
 	}
 }

@@ -29,6 +29,12 @@ public class GameStart : MonoBehaviour
 		AddManager<GUICamera>("GUICamera");
 		AddManager<TapjoyUnityInit>("Tapjoy");
 
+		new BasePlatform();
+		new BaseDevice();
+		new UICacheManager();
+		new VideoForRewardsManager();
+		AddManager<CSRAdManager>("AdManager");
+
 		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
 	}
 

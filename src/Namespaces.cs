@@ -6,3 +6,6 @@ namespace DataSerialization { }
 namespace Foundation { }
 namespace Logic { }
 namespace NewsSystem { }
+namespace ClientResources { }
+namespace Core { }
+namespace Languages { }

@@ -41,6 +41,17 @@ public class PlayerProfile
 	public Dictionary<string, WorldTourThemeProgress> WorldTourProgress { get; set; } = new Dictionary<string, WorldTourThemeProgress>();
 	public List<WorldTourAnimationsCompleted> WorldTourAnimationsCompleted { get; set; } = new List<WorldTourAnimationsCompleted>();
 
+	/// <summary>
+	/// When the RP boost earned by the last watched video ends (UTC).
+	/// </summary>
+	public DateTime VideoForRPBonusEndTime { get; set; }
+
+	/// <summary>
+	/// The videos watched for each reward on VideoForRewardDay (the device's date).
+	/// </summary>
+	public Dictionary<VideoForRewardConfiguration.eRewardID, int> VideoForRewardViews { get; set; } = new Dictionary<VideoForRewardConfiguration.eRewardID, int>();
+	public DateTime VideoForRewardDay { get; set; }
+
 	public int GetCurrentCash()
 	{
 		return Cash;

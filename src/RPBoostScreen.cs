@@ -246,7 +246,7 @@ public class RPBoostScreen : CSRScreen {
 				// never hide a boost for your current car
 				return false;
 			} else {
-			    var carUnlocksInFutureEvent = SeasonEventDatabase.Instance.IsSeasonFutureEvent(car.CarUnlocksInSeason);
+			    var carUnlocksInFutureEvent = GameDatabase.Instance.Events.IsSeasonFutureEvent(car.CarUnlocksInSeason);
 				// Future-season cars are hidden only while their boost is not being awarded.
 				if (!ShowroomScreen.VisibleInShowroom(car) || (!bonus.AwardThisBonus() && carUnlocksInFutureEvent)) {
 				    return true;
@@ -446,8 +446,8 @@ public class RPBoostScreen : CSRScreen {
 			// next change check compares against.
 			WasAdBonusActive = false;
 
-			// Amazon builds never get the tappable ad row, matching VideoAdAvailable.
-			if (BasePlatform.ActivePlatform.GetTargetAppStore() != CSRAppStore.Amazon)
+			// The tappable ad row shows only while a video ad can be shown, never on Amazon builds.
+			if (WasVideoAdAvailable && BasePlatform.ActivePlatform.GetTargetAppStore() != CSRAppStore.Amazon)
 			{
 				VideoAdItem = AddBoostItemToList(AdBonus);
 				VideoAdItem.SetColor(Color.white);

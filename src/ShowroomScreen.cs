@@ -26,4 +26,12 @@ public class ShowroomScreen : CSRScreen
 		CarList = cars.ToList();
 		CSRScreenManager.Instance.PushScreen(ScreenID.Showroom);
 	}
+
+	/// <summary>
+	/// The showroom lists the cars it sells.
+	/// </summary>
+	public static bool VisibleInShowroom(CarInfo car)
+	{
+		return car.IsAvailableToBuyInShowroom();
+	}
 }

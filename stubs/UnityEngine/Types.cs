@@ -180,11 +180,25 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-	/// <summary>The device's screen; 1024 by 768 here.</summary>
+	/// <summary>The device's screen; 1024 by 768 here unless SetResolution changes it.</summary>
 	public sealed class Screen
 	{
-		public static int width { get { return 1024; } }
-		public static int height { get { return 768; } }
+		public static int width { get; private set; } = 1024;
+		public static int height { get; private set; } = 768;
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			Screen.width = width;
+			Screen.height = height;
+		}
+	}
+
+	public class Texture : Object
+	{
+	}
+
+	public sealed class Texture2D : Texture
+	{
 	}
 }
 

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a provider has an ad ready to show in a space.
+/// </summary>
+public enum AdPrecachingState
+{
+	NotPrecached,
+	Precached,
+}
