@@ -37,6 +37,12 @@ public class GameStart : MonoBehaviour
 		AddManager<TapjoyUnityInit>("Tapjoy");
 		AddManager<UASDKIntegration>("UASDKIntegration");
 
+		new BasePlatform();
+		new BaseDevice();
+		new UICacheManager();
+		new VideoForRewardsManager();
+		AddManager<CSRAdManager>("AdManager");
+
 		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
 	}
 

@@ -27,6 +27,14 @@ public abstract class SceneTest : IDisposable
 		new GameObject("GameStart").AddComponent<GameStart>();
 	}
 
+	/// <summary>Quits and starts the game again, as the next run of the app would.</summary>
+	protected static void Restart()
+	{
+		Scene.ApplicationQuit();
+		Scene.Clear();
+		Boot();
+	}
+
 	protected static PlayerProfile Profile
 	{
 		get { return PlayerProfileManager.Instance.ActiveProfile; }
