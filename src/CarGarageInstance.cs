@@ -17,6 +17,11 @@ public class CarGarageInstance
 	public List<int> EvoPartsEarned { get; set; } = new List<int>();
 	public int NumEvoPartsSpent { get; set; }
 
+	/// <summary>
+	/// The paint scheme on the car; null for its own.
+	/// </summary>
+	public string AppliedLivery { get; set; }
+
 	[JsonIgnore]
 	public eCarTier GetBaseCarTier
 	{

@@ -6,6 +6,8 @@ public class CareerModeMapScreen : CSRScreen
 	public static eGameMode CurrentGameMode;
 	public static int mapPaneSelected;
 
+	public EventPane eventPane;
+
 	/// <summary>
 	/// The tier the map shows.
 	/// </summary>

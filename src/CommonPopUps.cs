@@ -18,4 +18,20 @@ public class CommonPopUps
 			CancelAction = onDismiss,
 		};
 	}
+
+	/// <summary>
+	/// A popup told by the stargazer.
+	/// </summary>
+	public void ShowStargazerPopup(string titleKey, string bodyKey, PopUpButtonAction onConfirm, bool bodyAlreadyTranslated)
+	{
+		PopUpManager.Instance.TryShowPopUp(new PopUp
+		{
+			Title = titleKey,
+			BodyText = bodyKey,
+			BodyAlreadyTranslated = bodyAlreadyTranslated,
+			ConfirmText = "TEXT_BUTTON_OK",
+			ConfirmAction = onConfirm,
+			BundledGraphicPath = "Characters/Stargazer",
+		});
+	}
 }

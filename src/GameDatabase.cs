@@ -13,6 +13,7 @@ public class GameDatabase
 	public CareerDatabase Career { get; private set; }
 	public OfferPackDatabase OfferPacks { get; private set; }
 	public CarePackagesDatabase CarePackages { get; private set; }
+	public FriendsDatabase Friends { get; private set; }
 
 	public CareerConfiguration CareerConfiguration
 	{
@@ -30,6 +31,7 @@ public class GameDatabase
 		Career = new CareerDatabase();
 		OfferPacks = new OfferPackDatabase();
 		CarePackages = new CarePackagesDatabase();
+		Friends = new FriendsDatabase();
 	}
 
 	public void Load()
@@ -38,5 +40,6 @@ public class GameDatabase
 		{
 			loader.Load();
 		}
+		Friends.Load();
 	}
 }

@@ -16,6 +16,10 @@ public class GameStart : MonoBehaviour
 		new CarDatabase().Load();
 		new TierXManager().Load();
 		new GameDatabase().Load();
+		new SocialController();
+		new BasePlatform();
+		new SceneManagerGarage();
+		new ScreenshotCapture();
 
 		AddManager<CSRScreenManager>("ScreenManager");
 		AddManager<PopUpManager>("PopUpManager");
@@ -28,6 +32,9 @@ public class GameStart : MonoBehaviour
 		AddManager<FabricManager>("Fabric").gameObject.AddComponent<EventManager>();
 		AddManager<GUICamera>("GUICamera");
 		AddManager<TapjoyUnityInit>("Tapjoy");
+		AddManager<CommonUI>("CommonUI").gameObject.AddComponent<NavBar>();
+		AddManager<GarageCameraManager>("GarageCamera");
+		AddManager<BubbleManager>("BubbleManager");
 
 		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
 	}

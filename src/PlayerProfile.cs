@@ -80,4 +80,63 @@ public class PlayerProfile
 		WorldTourAnimationsCompleted completed = WorldTourAnimationsCompleted.Find(entry => entry.ThemeID == themeID);
 		return completed != null && completed.AmimCompletedForTheme.Contains(eventID);
 	}
+
+	public string DisplayName { get; set; }
+	public string UserName { get; set; }
+
+	/// <summary>
+	/// The paint schemes won for each car, by car key.
+	/// </summary>
+	public Dictionary<string, List<string>> UnlockedLiveries { get; set; } = new Dictionary<string, List<string>>();
+
+	/// <summary>
+	/// The multiplayer event saved as the player's (-1 for none), and whether the player has entered it.
+	/// </summary>
+	public int MultiplayerEventID { get; set; } = -1;
+	public bool MultiplayerEventEntered { get; set; }
+
+	/// <summary>
+	/// How hard the opponents of the player's multiplayer event are, from 0.
+	/// </summary>
+	public int EventDifficultyLevel { get; set; }
+
+	[Newtonsoft.Json.JsonIgnore]
+	public CarPhysicsSetup PlayerPhysicsSetup
+	{
+		get { return new CarPhysicsSetup { CarDBKey = CurrentlySelectedCarDBKey }; }
+	}
+
+	public string DisplayNameWithUserNameFallback()
+	{
+		return string.IsNullOrEmpty(DisplayName) ? UserName : DisplayName;
+	}
+
+	/// <summary>
+	/// Gives the car, or makes the player's own one pro when the award is, and selects it.
+	/// </summary>
+	public void AwardCar(string carDBKey, bool isPro)
+	{
+		CarGarageInstance car = CarsOwned.Find(owned => owned.CarDBKey == carDBKey);
+		if (car == null)
+		{
+			car = new CarGarageInstance { CarDBKey = carDBKey };
+			CarsOwned.Add(car);
+		}
+		car.IsPro |= isPro;
+		CurrentlySelectedCarDBKey = carDBKey;
+	}
+
+	public void AwardUnlockableLivery(string carDBKey, string livery)
+	{
+		List<string> liveries = UnlockedLiveries.GetOrCreate(carDBKey);
+		if (!liveries.Contains(livery))
+		{
+			liveries.Add(livery);
+		}
+	}
+
+	public void ApplyUnlockableLiveryToCurrentCar(string livery)
+	{
+		GetCurrentCar().AppliedLivery = livery;
+	}
 }

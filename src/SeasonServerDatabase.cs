@@ -30,4 +30,9 @@ public class SeasonServerDatabase
 	{
 		return unfinishedActiveStatuses.Exists(status => status.event_id == eventID);
 	}
+
+	/// <summary>
+	/// The statuses of multiplayer events.
+	/// </summary>
+	public SeasonServerEventList MultiplayerEvents { get; } = new SeasonServerEventList(id => GameDatabase.Instance.Events.MultiplayerEvents.ContainsEvent(id));
 }

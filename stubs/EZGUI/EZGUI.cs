@@ -12,6 +12,21 @@ public abstract class SpriteRoot : MonoBehaviour
 		this.width = width;
 		this.height = height;
 	}
+
+	public Color color = Color.white;
+
+	/// <summary>The texture the sprite draws; null until one is set.</summary>
+	public Texture2D Texture { get; private set; }
+
+	public void SetColor(Color c)
+	{
+		color = c;
+	}
+
+	public void SetTexture(Texture2D tex)
+	{
+		Texture = tex;
+	}
 }
 
 public abstract class SpriteBase : SpriteRoot
@@ -44,5 +59,13 @@ public class SpriteText : MonoBehaviour
 }
 
 public class PackedSprite : SpriteBase
+{
+}
+
+public class SimpleSprite : SpriteBase
+{
+}
+
+public class UIButton : SpriteBase
 {
 }

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A theme's colours.
+/// </summary>
+[Serializable]
+public class ColourSwatch
+{
+	public Color Primary { get; set; }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// What the player is prompted to share.
+/// </summary>
+public enum SocialTriggers
+{
+	None,
+	InternationalCarAward,
+	InternationalLiveryAward,
+	LiveryAward,
+}
