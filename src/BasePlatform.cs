@@ -1,5 +1,6 @@
 /// <summary>
-/// The platform the game runs on.
+/// The platform the game runs on. Here it runs on no phone: there is no share sheet, and no Twitter
+/// account is signed in.
 /// </summary>
 public class BasePlatform
 {
@@ -18,5 +19,15 @@ public class BasePlatform
 	public CSRAppStore GetTargetAppStore()
 	{
 		return TargetAppStore;
+	}
+
+	public bool UsesNativeSharing()
+	{
+		return false;
+	}
+
+	public bool CanSendTweet()
+	{
+		return false;
 	}
 }

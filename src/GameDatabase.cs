@@ -21,6 +21,8 @@ public class GameDatabase
 		get { return RPBonuses.Configuration; }
 	}
 
+	public FriendsDatabase Friends { get; private set; }
+
 	public CareerConfiguration CareerConfiguration
 	{
 		get { return Career.Configuration; }
@@ -39,15 +41,14 @@ public class GameDatabase
 		CarePackages = new CarePackagesDatabase();
 		RPBonuses = new RPBonusDatabase();
 		Ad = new AdDatabase();
+		Friends = new FriendsDatabase();
 	}
 
 	public void Load()
 	{
-		foreach (ConfigurationAssetLoader loader in new ConfigurationAssetLoader[] { KillSwitches, FlowConditions, Legal, Deal, Events, Career, OfferPacks })
+		foreach (ConfigurationAssetLoader loader in new ConfigurationAssetLoader[] { KillSwitches, FlowConditions, Legal, Deal, Events, Career, OfferPacks, RPBonuses, Ad, Friends })
 		{
 			loader.Load();
 		}
-		RPBonuses.Load();
-		Ad.Load();
 	}
 }

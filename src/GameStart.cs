@@ -23,6 +23,12 @@ public class GameStart : MonoBehaviour
 		new GooglePlayGamesController();
 		new GameCenterController();
 		new AppStore();
+		new BasePlatform();
+		new BaseDevice();
+		new UICacheManager();
+		new VideoForRewardsManager();
+		new SceneManagerGarage();
+		new ScreenshotCapture();
 
 		AddManager<CSRScreenManager>("ScreenManager");
 		AddManager<PopUpManager>("PopUpManager");
@@ -36,12 +42,10 @@ public class GameStart : MonoBehaviour
 		AddManager<GUICamera>("GUICamera");
 		AddManager<TapjoyUnityInit>("Tapjoy");
 		AddManager<UASDKIntegration>("UASDKIntegration");
-
-		new BasePlatform();
-		new BaseDevice();
-		new UICacheManager();
-		new VideoForRewardsManager();
 		AddManager<CSRAdManager>("AdManager");
+		AddManager<CommonUI>("CommonUI").gameObject.AddComponent<NavBar>();
+		AddManager<GarageCameraManager>("GarageCamera");
+		AddManager<BubbleManager>("BubbleManager");
 
 		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
 	}

@@ -1,5 +1,7 @@
+using UnityEngine;
+
 /// <summary>
-/// Multiplayer's availability.
+/// Multiplayer's availability, and what its screens share.
 /// </summary>
 public static class MultiplayerUtils
 {
@@ -14,5 +16,13 @@ public static class MultiplayerUtils
 	public static bool IsMultiplayerUnlocked()
 	{
 		return BoostNitrous.TierBossChallengeFinished(eCarTier.TIER_1);
+	}
+
+	/// <summary>
+	/// The colour of multiplayer's screens.
+	/// </summary>
+	public static Color GetMultiplayerColor()
+	{
+		return new Color(0f, 0.6f, 1f, 1f);
 	}
 }

@@ -41,4 +41,9 @@ public class SeasonServerDatabase
 		List<RtwEventInstance> seasons = unfinishedActiveStatuses.FindAll(status => GameDatabase.Instance.Events.Seasons.ContainsEvent(status.event_id));
 		return seasons.Count == 0 ? -1 : seasons.Max(status => status.leaderboard_id);
 	}
+
+	/// <summary>
+	/// The statuses of multiplayer events.
+	/// </summary>
+	public SeasonServerEventList MultiplayerEvents { get; } = new SeasonServerEventList(id => GameDatabase.Instance.Events.MultiplayerEvents.ContainsEvent(id));
 }

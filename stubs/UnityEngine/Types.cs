@@ -192,14 +192,6 @@ namespace UnityEngine
 			Screen.height = height;
 		}
 	}
-
-	public class Texture : Object
-	{
-	}
-
-	public sealed class Texture2D : Texture
-	{
-	}
 }
 
 namespace UnityEngine.Analytics { }
