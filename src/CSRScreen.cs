@@ -35,4 +35,29 @@ public class CSRScreen : MonoBehaviour
 	{
 		return true;
 	}
+
+	/// <summary>
+	/// The enter key acts on the screen.
+	/// </summary>
+	protected virtual void OnEnterPressed()
+	{
+	}
+
+	/// <summary>
+	/// While blocked, no tutorial bubble is shown over the screen.
+	/// </summary>
+	public bool TutorialBubblesBlocked { get; private set; }
+
+	protected void BlockTutorialBubbles()
+	{
+		TutorialBubblesBlocked = true;
+	}
+
+	/// <summary>
+	/// The flag asks for nothing more here.
+	/// </summary>
+	protected void UnblockTutorialBubbles(bool flag)
+	{
+		TutorialBubblesBlocked = false;
+	}
 }

@@ -42,6 +42,11 @@ public class CSRScreenManager : MonoBehaviour
 		get { return ActiveScreen; }
 	}
 
+	/// <summary>
+	/// The checked backdrop behind the screens.
+	/// </summary>
+	public CheckerGradientBackground CheckerGradientBackground { get; } = new CheckerGradientBackground();
+
 	public void RegisterScreen(CSRScreen screen)
 	{
 		screens[screen.ID] = screen;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 
 /// <summary>
@@ -26,5 +27,37 @@ public class CarGarageInstance
 	public int GetEvoPartsEarned(int upgradeLevel)
 	{
 		return upgradeLevel < EvoPartsEarned.Count ? EvoPartsEarned[upgradeLevel] : 0;
+	}
+
+	/// <summary>
+	/// The car's performance index with its fitted upgrades.
+	/// </summary>
+	public int CurrentPPIndex { get; set; }
+
+	/// <summary>
+	/// The levels bought and fitted of each upgrade; a type not listed is at level 0.
+	/// </summary>
+	public Dictionary<eUpgradeType, CarUpgradeStatus> UpgradeStatus { get; set; } = new Dictionary<eUpgradeType, CarUpgradeStatus>();
+
+	/// <summary>
+	/// Every upgrade bought to its top level.
+	/// </summary>
+	public bool GetIsFullyUpgraded()
+	{
+		return EveryUpgrade(status => status.levelOwned >= CarUpgradeData.NUM_UPGRADE_LEVELS);
+	}
+
+	/// <summary>
+	/// Every level bought is fitted.
+	/// </summary>
+	public bool GetIsFullyFitted()
+	{
+		return EveryUpgrade(status => status.levelFitted >= status.levelOwned);
+	}
+
+	private bool EveryUpgrade(Func<CarUpgradeStatus, bool> test)
+	{
+		return Enum.GetValues(typeof(eUpgradeType)).Cast<eUpgradeType>()
+			.All(type => test(UpgradeStatus.TryGetValue(type, out CarUpgradeStatus status) ? status : new CarUpgradeStatus()));
 	}
 }

@@ -15,6 +15,11 @@ public class CarInfo
 	public bool UsesEvo { get; set; }
 
 	/// <summary>
+	/// The car's performance index as it leaves the showroom.
+	/// </summary>
+	public int PPIndex { get; set; }
+
+	/// <summary>
 	/// A car with a price can be bought in the showroom.
 	/// </summary>
 	public bool IsAvailableToBuyInShowroom()

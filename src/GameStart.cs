@@ -28,6 +28,12 @@ public class GameStart : MonoBehaviour
 		AddManager<FabricManager>("Fabric").gameObject.AddComponent<EventManager>();
 		AddManager<GUICamera>("GUICamera");
 		AddManager<TapjoyUnityInit>("Tapjoy");
+		new RaceEventInfo();
+		new RaceEventDifficulty();
+		new LoadingScreenManager();
+		new CarInfoUI();
+		CommonUI commonUI = AddManager<CommonUI>("CommonUI");
+		commonUI.NavBar = commonUI.gameObject.AddComponent<NavBar>();
 
 		CSRScreenManager.Instance.PushScreen(ScreenID.Home);
 	}

@@ -80,4 +80,37 @@ public class PlayerProfile
 		WorldTourAnimationsCompleted completed = WorldTourAnimationsCompleted.Find(entry => entry.ThemeID == themeID);
 		return completed != null && completed.AmimCompletedForTheme.Contains(eventID);
 	}
+
+	/// <summary>
+	/// Set once the player has seen the results of the relay whose leg times are kept.
+	/// </summary>
+	public bool RelayResultsSeen { get; set; }
+
+	/// <summary>
+	/// The selected car as last set up for racing, and the PP index its physics were set up with;
+	/// refreshed by UpdateCurrentCarSetup and UpdateCurrentPhysicsSetup after a new selection.
+	/// </summary>
+	[Newtonsoft.Json.JsonIgnore]
+	public CarGarageInstance CurrentCarSetup { get; private set; }
+
+	[Newtonsoft.Json.JsonIgnore]
+	public int CurrentPhysicsPPIndex { get; private set; }
+
+	/// <summary>
+	/// The player's copy of the car; null when the player does not own it.
+	/// </summary>
+	public CarGarageInstance GetCarFromID(string carDBKey)
+	{
+		return CarsOwned.Find(car => car.CarDBKey == carDBKey);
+	}
+
+	public void UpdateCurrentCarSetup()
+	{
+		CurrentCarSetup = GetCurrentCar();
+	}
+
+	public void UpdateCurrentPhysicsSetup()
+	{
+		CurrentPhysicsPPIndex = CurrentCarSetup == null ? 0 : CurrentCarSetup.CurrentPPIndex;
+	}
 }

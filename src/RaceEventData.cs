@@ -1,5 +1,6 @@
 using System;
 using Newtonsoft.Json;
+using UnityEngine;
 
 /// <summary>
 /// One race event of the career.
@@ -24,5 +25,55 @@ public class RaceEventData
 	public bool IsCompleted()
 	{
 		return PlayerProfileManager.Instance.ActiveProfile.EventsCompleted.Contains(EventID);
+	}
+
+	private static readonly Color[] TierColours =
+	{
+		new Color(0.2f, 0.7f, 0.2f, 1f), new Color(0.2f, 0.5f, 0.9f, 1f), new Color(0.6f, 0.3f, 0.8f, 1f),
+		new Color(0.9f, 0.5f, 0.1f, 1f), new Color(0.8f, 0.1f, 0.1f, 1f),
+	};
+
+	/// <summary>
+	/// The car the player races in this event, by its key: a relay leg names it.
+	/// </summary>
+	public string HumanCar { get; set; }
+
+	/// <summary>
+	/// The performance index of the opponent's car.
+	/// </summary>
+	public int AICarPPIndex { get; set; }
+
+	/// <summary>
+	/// A relay raced against one opponent throughout, where its legs otherwise face one each.
+	/// </summary>
+	public bool SwitchBackRace { get; set; }
+
+	/// <summary>
+	/// A relay raced again and again for its rewards, or one whose legs are drawn at random.
+	/// </summary>
+	public bool GrindRelay { get; set; }
+	public bool RandomRelay { get; set; }
+
+	public string GetHumanCar()
+	{
+		return HumanCar;
+	}
+
+	public bool IsGrindRelay()
+	{
+		return GrindRelay;
+	}
+
+	public bool IsRandomRelay()
+	{
+		return RandomRelay;
+	}
+
+	/// <summary>
+	/// The colour of the class of the player's car.
+	/// </summary>
+	public Color GetHumanTierColor()
+	{
+		return TierColours[(int)CarDatabase.Instance.GetCar(HumanCar).BaseCarTier];
 	}
 }

@@ -21,4 +21,5 @@ public enum ScreenID
 	RPBoost,
 	RelayResults,
 	RaceRewards,
+	VS,
 }

@@ -19,6 +19,11 @@ public class ThemeLayout
 	public DifficultyDeltas DifficultyDeltas { get; set; } = new DifficultyDeltas();
 	public List<NarrativeScene> NarrativeScenes { get; set; } = new List<NarrativeScene>();
 
+	/// <summary>
+	/// The theme's layout and tint.
+	/// </summary>
+	public DataSerialization.ThemeOptionLayoutDetails LayoutDetails { get; set; } = new DataSerialization.ThemeOptionLayoutDetails();
+
 	public PinSequence GetSequence(string sequenceID)
 	{
 		return Sequences.Find(sequence => sequence.ID == sequenceID);

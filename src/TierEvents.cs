@@ -14,6 +14,11 @@ public class TierEvents
 	public LadderEvents LadderEvents { get; set; } = new LadderEvents();
 	public CrewBattleEvents CrewBattleEvents { get; set; } = new CrewBattleEvents();
 
+	/// <summary>
+	/// A relay: its events are the legs, raced one after the other.
+	/// </summary>
+	public RaceEventGroup RelayEvents { get; set; } = new RaceEventGroup();
+
 	[JsonIgnore]
 	public eCarTier Tier { get; set; }
 
@@ -24,7 +29,7 @@ public class TierEvents
 
 	public IEnumerable<RaceEventGroup> Groups
 	{
-		get { return new RaceEventGroup[] { CarSpecificEvents, ManufacturerSpecificEvents, RestrictionEvents, LadderEvents, CrewBattleEvents }; }
+		get { return new RaceEventGroup[] { CarSpecificEvents, ManufacturerSpecificEvents, RestrictionEvents, LadderEvents, CrewBattleEvents, RelayEvents }; }
 	}
 
 	public void Link(eCarTier tier)

@@ -8,4 +8,9 @@ public enum eCarTier
 	TIER_3,
 	TIER_4,
 	TIER_5,
+
+	/// <summary>
+	/// A relay's legs, raced in the cars the relay gives rather than in one class.
+	/// </summary>
+	LimitedRelay,
 }

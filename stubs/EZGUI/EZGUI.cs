@@ -12,6 +12,15 @@ public abstract class SpriteRoot : MonoBehaviour
 		this.width = width;
 		this.height = height;
 	}
+
+	public Color color = Color.white;
+	private bool hidden;
+
+	public void SetColor(Color c) { color = c; }
+
+	public void Hide(bool hide) { hidden = hide; }
+
+	public bool IsHidden() { return hidden; }
 }
 
 public abstract class SpriteBase : SpriteRoot
@@ -41,6 +50,12 @@ public class SpriteText : MonoBehaviour
 			return longest * characterSize;
 		}
 	}
+
+	private bool hidden;
+
+	public void Hide(bool hide) { hidden = hide; }
+
+	public bool IsHidden() { return hidden; }
 }
 
 public class PackedSprite : SpriteBase

@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -65,6 +65,10 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+
+		/// <summary>A component's name is its GameObject's.</summary>
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -167,7 +171,6 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			if (activeInHierarchy)
 				Wake(c);

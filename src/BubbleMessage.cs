@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A speech bubble pointing at part of a screen.
+/// </summary>
+public class BubbleMessage : MonoBehaviour
+{
+}
