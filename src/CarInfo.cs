@@ -26,6 +26,11 @@ public class CarInfo
 	public int CarUnlocksInSeason { get; set; }
 
 	/// <summary>
+	/// The car's performance index as it leaves the showroom.
+	/// </summary>
+	public int PPIndex { get; set; }
+
+	/// <summary>
 	/// A car with a price can be bought in the showroom.
 	/// </summary>
 	public bool IsAvailableToBuyInShowroom()

@@ -36,4 +36,19 @@ public class DummyTextButton : MonoBehaviour
 			Runtime.Label.Text = text;
 		}
 	}
+
+	/// <summary>
+	/// Shows or hides the button's sprites and texts; the object itself stays active.
+	/// </summary>
+	public void Show(bool show)
+	{
+		foreach (SpriteRoot sprite in GetComponentsInChildren<SpriteRoot>())
+		{
+			sprite.Hide(!show);
+		}
+		foreach (SpriteText text in GetComponentsInChildren<SpriteText>())
+		{
+			text.Hide(!show);
+		}
+	}
 }

@@ -29,6 +29,10 @@ public class GameStart : MonoBehaviour
 		new VideoForRewardsManager();
 		new SceneManagerGarage();
 		new ScreenshotCapture();
+		new RaceEventInfo();
+		new RaceEventDifficulty();
+		new LoadingScreenManager();
+		new CarInfoUI();
 
 		AddManager<CSRScreenManager>("ScreenManager");
 		AddManager<PopUpManager>("PopUpManager");

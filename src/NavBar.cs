@@ -6,9 +6,16 @@ using UnityEngine;
 public class NavBar : MonoBehaviour
 {
 	/// <summary>
-	/// The bar's height without the margin around it.
+	/// The bar's height before scaling, as its prefab sets it, and its height without the margin
+	/// around it.
 	/// </summary>
+	public float Height;
 	public float HeightTight = 64f;
+
+	public float GetHeight()
+	{
+		return Height * transform.lossyScale.y;
+	}
 
 	public float GetHeightTight()
 	{

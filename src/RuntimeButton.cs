@@ -1,7 +1,7 @@
 /// <summary>
 /// The real button a DummyTextButton builds: the button and its label.
 /// </summary>
-public class RuntimeButton
+public class RuntimeButton : BaseRuntimeControl
 {
 	public UIButton UIButton { get; private set; }
 	public SpriteText Label { get; private set; }

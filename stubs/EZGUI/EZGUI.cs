@@ -27,6 +27,12 @@ public abstract class SpriteRoot : MonoBehaviour
 	{
 		Texture = tex;
 	}
+
+	private bool hidden;
+
+	public void Hide(bool hide) { hidden = hide; }
+
+	public bool IsHidden() { return hidden; }
 }
 
 public abstract class SpriteBase : SpriteRoot
@@ -56,6 +62,12 @@ public class SpriteText : MonoBehaviour
 			return longest * characterSize;
 		}
 	}
+
+	private bool hidden;
+
+	public void Hide(bool hide) { hidden = hide; }
+
+	public bool IsHidden() { return hidden; }
 }
 
 public class PackedSprite : SpriteBase

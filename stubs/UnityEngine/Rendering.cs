@@ -78,9 +78,4 @@ namespace UnityEngine
 			Array.Clear(samples, 0, samples.Length);
 		}
 	}
-
-	/// <summary>The legacy animation component; the game's files here only hold one.</summary>
-	public sealed class Animation : Behaviour
-	{
-	}
 }
