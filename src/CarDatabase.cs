@@ -33,6 +33,11 @@ public class CarDatabase : ConfigurationAssetLoader
 		return cars.Values.Where(filter).ToList();
 	}
 
+	public string GetCarNiceName(string carDBKey)
+	{
+		return LocalisationManager.Translate(GetCar(carDBKey).LongName);
+	}
+
 	/// <summary>
 	/// The cheapest cash price among the tier's cars sold for cash; 0 when none is.
 	/// </summary>

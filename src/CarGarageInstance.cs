@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 
 /// <summary>
@@ -16,6 +17,16 @@ public class CarGarageInstance
 	/// </summary>
 	public List<int> EvoPartsEarned { get; set; } = new List<int>();
 	public int NumEvoPartsSpent { get; set; }
+
+	public int ColourIndex { get; set; }
+	public bool EliteCar { get; set; }
+
+	/// <summary>
+	/// The performance index the car was last worked out at; its stock index when given.
+	/// </summary>
+	public int CurrentPPIndex { get; set; }
+
+	public Dictionary<eUpgradeType, CarUpgradeStatus> UpgradeStatus { get; set; } = CarUpgrades.ValidUpgrades.ToDictionary(type => type, type => new CarUpgradeStatus());
 
 	[JsonIgnore]
 	public eCarTier GetBaseCarTier

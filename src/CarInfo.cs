@@ -16,6 +16,11 @@ public class CarInfo
 	public bool UsesEvo { get; set; }
 
 	/// <summary>
+	/// The stock car's performance index.
+	/// </summary>
+	public int PPIndex { get; set; }
+
+	/// <summary>
 	/// The time in seconds to beat for each star; a car without them gives no star.
 	/// </summary>
 	public Dictionary<StarType, float> StarTimes { get; set; } = new Dictionary<StarType, float>();

@@ -23,6 +23,8 @@ public class GameStart : MonoBehaviour
 		new GooglePlayGamesController();
 		new GameCenterController();
 		new AppStore();
+		new CarInfoUI();
+		new CarStatsCalculator();
 
 		AddManager<CSRScreenManager>("ScreenManager");
 		AddManager<PopUpManager>("PopUpManager");

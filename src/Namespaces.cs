@@ -4,5 +4,6 @@ namespace CarsAndDriversEnums { }
 namespace CSR.Shared.Communication.Core { }
 namespace DataSerialization { }
 namespace Foundation { }
+namespace LocalAssets { }
 namespace Logic { }
 namespace NewsSystem { }

@@ -190,4 +190,73 @@ public class PlayerProfile
 	{
 		return 1 + EventsCompleted.Count;
 	}
+
+	public int BestEverMultiplayerWinStreak { get; set; }
+	public int BestEverMultiplayerWinStreakBanked { get; set; }
+	public int TotalMultiplayerStreaksCompleted { get; set; }
+	public int TotalMultiplayerStreaksLost { get; set; }
+	public int NumberOfStargazerMoments { get; set; }
+	public bool HasUpgradedFuelTank { get; set; }
+
+	/// <summary>
+	/// The steps of the multiplayer tutorial done.
+	/// </summary>
+	public bool MultiplayerTutorial_VersusRaceTeamCompleted { get; set; }
+	public bool MultiplayerTutorial_ConsumablesTimeRaceTeamCompleted { get; set; }
+	public bool MultiplayerTutorial_TracksideUpgradesCompleted { get; set; }
+	public bool MultiplayerTutorial_FirstPrizeCompleted { get; set; }
+	public bool MultiplayerTutorial_CardsButNoCarPartCompleted { get; set; }
+	public bool MultiplayerTutorial_EliteClubCompleted { get; set; }
+	public bool MultiplayerTutorial_LostWinStreakCompleted { get; set; }
+	public bool MultiplayerTutorial_MapRaceTeamCompleted { get; set; }
+	public bool MultiplayerTutorial_FirstCarPartCompleted { get; set; }
+	public bool MultiplayerTutorial_PrizeScreenCompleted { get; set; }
+	public bool MultiplayerTutorial_ElitePassCompleted { get; set; }
+	public bool MultiplayerTutorial_EliteCarCompleted { get; set; }
+	public bool MultiplayerTutorial_HasSeenRespectScreen { get; set; }
+
+	/// <summary>
+	/// The selected car's setup (the level fitted of each upgrade) and the physics it races with,
+	/// rebuilt by UpdateCurrentCarSetup then UpdateCurrentPhysicsSetup when the car or its upgrades
+	/// change.
+	/// </summary>
+	[JsonIgnore]
+	public Dictionary<eUpgradeType, int> CurrentCarSetup { get; private set; } = new Dictionary<eUpgradeType, int>();
+
+	[JsonIgnore]
+	public CarPhysicsSetup PlayerPhysicsSetup { get; private set; } = new CarPhysicsSetup();
+
+	public void UpdateCurrentCarSetup()
+	{
+		CurrentCarSetup = GetCurrentCar().UpgradeStatus.ToDictionary(upgrade => upgrade.Key, upgrade => upgrade.Value.levelFitted);
+	}
+
+	public void UpdateCurrentPhysicsSetup()
+	{
+		PlayerPhysicsSetup = new CarPhysicsSetup(CurrentlySelectedCarDBKey, CurrentCarSetup);
+	}
+
+	/// <summary>
+	/// A car already owned stays as it is.
+	/// </summary>
+	public void GiveCar(string carDBKey, int colourIndex, bool isPro)
+	{
+		if (!IsCarOwned(carDBKey))
+		{
+			CarsOwned.Add(new CarGarageInstance { CarDBKey = carDBKey, ColourIndex = colourIndex, IsPro = isPro, CurrentPPIndex = CarDatabase.Instance.GetCar(carDBKey).PPIndex });
+		}
+	}
+
+	public void AddCash(int amount)
+	{
+		Cash += amount;
+	}
+
+	public void AddEventCompleted(int eventID)
+	{
+		if (!EventsCompleted.Contains(eventID))
+		{
+			EventsCompleted.Add(eventID);
+		}
+	}
 }

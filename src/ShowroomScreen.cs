@@ -16,6 +16,14 @@ public class ShowroomScreen : CSRScreen
 		get { return ScreenID.Showroom; }
 	}
 
+	/// <summary>
+	/// The showroom shows the cars it sells.
+	/// </summary>
+	public static bool VisibleInShowroom(CarInfo car)
+	{
+		return car.IsAvailableToBuyInShowroom();
+	}
+
 	public static void ShowScreenWithTierCarList(eCarTier tier)
 	{
 		ShowScreenWithPresetCarList(CarDatabase.Instance.GetAllCars(car => car.BaseCarTier == tier));

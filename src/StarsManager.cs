@@ -20,6 +20,14 @@ public static class StarsManager
 	}
 
 	/// <summary>
+	/// The time in seconds to beat for the star in the car.
+	/// </summary>
+	public static float GetStarTime(string carDBKey, StarType star)
+	{
+		return CarDatabase.Instance.GetCar(carDBKey).StarTimes[star];
+	}
+
+	/// <summary>
 	/// The stars of every car, of any tier, that the player has a time in.
 	/// </summary>
 	public static StarStats GetStarStatsForAllTiers()

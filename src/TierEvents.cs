@@ -13,6 +13,7 @@ public class TierEvents
 	public RestrictionEvents RestrictionEvents { get; set; } = new RestrictionEvents();
 	public LadderEvents LadderEvents { get; set; } = new LadderEvents();
 	public CrewBattleEvents CrewBattleEvents { get; set; } = new CrewBattleEvents();
+	public RaceEventGroup RelayEvents { get; set; } = new RaceEventGroup();
 
 	[JsonIgnore]
 	public eCarTier Tier { get; set; }
@@ -24,7 +25,7 @@ public class TierEvents
 
 	public IEnumerable<RaceEventGroup> Groups
 	{
-		get { return new RaceEventGroup[] { CarSpecificEvents, ManufacturerSpecificEvents, RestrictionEvents, LadderEvents, CrewBattleEvents }; }
+		get { return new RaceEventGroup[] { CarSpecificEvents, ManufacturerSpecificEvents, RestrictionEvents, LadderEvents, CrewBattleEvents, RelayEvents }; }
 	}
 
 	public void Link(eCarTier tier)

@@ -15,7 +15,21 @@ public class TierXManager : ConfigurationAssetLoader
 	/// </summary>
 	public string CurrentThemeName { get; set; }
 
-	public PinScheduler PinSchedule { get; private set; } = new PinScheduler();
+	private readonly PinScheduler pinSchedule = new PinScheduler();
+
+	/// <summary>
+	/// The schedule of the theme's pins; null until a theme is entered.
+	/// </summary>
+	public PinScheduler PinSchedule
+	{
+		get { return CurrentThemeName == null ? null : pinSchedule; }
+	}
+
+	/// <summary>
+	/// The debug menu's difficulty deltas, and whether they override the themes'.
+	/// </summary>
+	public DifficultyDeltas OverriddenDifficultyDeltas { get; private set; } = new DifficultyDeltas();
+	public bool OverrideDifficultyDeltas { get; set; }
 
 	public TierXManager() : base(CSRAssetTypes.configuration_file, "WorldTourThemes")
 	{

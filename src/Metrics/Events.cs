@@ -3,5 +3,11 @@ namespace Metrics
 	public enum Events
 	{
 		WorldTourTutorial,
+		RestrictionNewCarPopup,
+		RestrictionNewCarCancel,
+		RestrictionNewCarConfirm,
+		RestrictionSwitchCarPopup,
+		RestrictionSwitchCarCancel,
+		RestrictionSwitchCarConfirm,
 	}
 }

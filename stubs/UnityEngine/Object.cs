@@ -455,7 +455,8 @@ namespace UnityEngine
 					c.Step();
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
 			Each("LateUpdate", b => true, null);
-			Each("OnGUI", b => true, null);
+			GUI.BeginPass();
+			Each("OnGUI", b => true, b => GUI.BeginGUI());
 		}
 
 		private static void Each(string method, Func<Behaviour, bool> filter, Action<Behaviour> before)
