@@ -23,6 +23,19 @@ public class CarGarageInstance
 	/// </summary>
 	public string AppliedLivery { get; set; }
 
+	public int ColourIndex { get; set; }
+	public bool EliteCar { get; set; }
+
+	/// <summary>
+	/// The performance index the car was last worked out at; its stock index when given.
+	/// </summary>
+	public int CurrentPPIndex { get; set; }
+
+	/// <summary>
+	/// The levels bought and fitted of each upgrade.
+	/// </summary>
+	public Dictionary<eUpgradeType, CarUpgradeStatus> UpgradeStatus { get; set; } = CarUpgrades.ValidUpgrades.ToDictionary(type => type, type => new CarUpgradeStatus());
+
 	[JsonIgnore]
 	public eCarTier GetBaseCarTier
 	{
@@ -33,16 +46,6 @@ public class CarGarageInstance
 	{
 		return upgradeLevel < EvoPartsEarned.Count ? EvoPartsEarned[upgradeLevel] : 0;
 	}
-
-	/// <summary>
-	/// The car's performance index with its fitted upgrades.
-	/// </summary>
-	public int CurrentPPIndex { get; set; }
-
-	/// <summary>
-	/// The levels bought and fitted of each upgrade; a type not listed is at level 0.
-	/// </summary>
-	public Dictionary<eUpgradeType, CarUpgradeStatus> UpgradeStatus { get; set; } = new Dictionary<eUpgradeType, CarUpgradeStatus>();
 
 	/// <summary>
 	/// Every upgrade bought to its top level.

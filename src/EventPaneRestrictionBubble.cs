@@ -2,29 +2,35 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The bubble listing what an event asks of the player, one line per restriction.
+/// The event pane's bubble listing an event's restrictions, each with its text and icon, marked
+/// when unmet.
 /// </summary>
 public class EventPaneRestrictionBubble : MonoBehaviour
 {
+	public class Restriction
+	{
+		public string Text;
+		public string TextureName;
+		public bool Unmet;
+	}
+
 	public SpriteText Message;
 
-	private readonly List<string> lines = new List<string>();
+	public readonly List<Restriction> Restrictions = new List<Restriction>();
 
-	/// <summary>
-	/// The restriction's icon is art and is not drawn here.
-	/// </summary>
 	public void AddRestriction(string text, string textureName, bool unmet)
 	{
-		lines.Add(text);
+		Restrictions.Add(new Restriction { Text = text, TextureName = textureName, Unmet = unmet });
 	}
 
 	/// <summary>
-	/// Shows the restrictions added since it was last shown.
+	/// Shows the restrictions added since it was last shown, one line each; their icons are art
+	/// and are not drawn here.
 	/// </summary>
 	public void ShowRestrictionBubbleMessage()
 	{
-		Message.Text = string.Join("\n", lines);
-		lines.Clear();
+		Message.Text = string.Join("\n", Restrictions.ConvertAll(restriction => restriction.Text));
+		Restrictions.Clear();
 		gameObject.SetActive(true);
 	}
 }

@@ -33,6 +33,7 @@ public class GameStart : MonoBehaviour
 		new RaceEventDifficulty();
 		new LoadingScreenManager();
 		new CarInfoUI();
+		new CarStatsCalculator();
 
 		AddManager<CSRScreenManager>("ScreenManager");
 		AddManager<PopUpManager>("PopUpManager");

@@ -4,6 +4,7 @@ namespace CarsAndDriversEnums { }
 namespace CSR.Shared.Communication.Core { }
 namespace DataSerialization { }
 namespace Foundation { }
+namespace LocalAssets { }
 namespace Logic { }
 namespace NewsSystem { }
 namespace ClientResources { }

@@ -221,12 +221,6 @@ public class PlayerProfile
 	/// </summary>
 	public int EventDifficultyLevel { get; set; }
 
-	[Newtonsoft.Json.JsonIgnore]
-	public CarPhysicsSetup PlayerPhysicsSetup
-	{
-		get { return new CarPhysicsSetup { CarDBKey = CurrentlySelectedCarDBKey }; }
-	}
-
 	public string DisplayNameWithUserNameFallback()
 	{
 		return string.IsNullOrEmpty(DisplayName) ? UserName : DisplayName;
@@ -267,16 +261,6 @@ public class PlayerProfile
 	public bool RelayResultsSeen { get; set; }
 
 	/// <summary>
-	/// The selected car as last set up for racing, and the PP index its physics were set up with;
-	/// refreshed by UpdateCurrentCarSetup and UpdateCurrentPhysicsSetup after a new selection.
-	/// </summary>
-	[Newtonsoft.Json.JsonIgnore]
-	public CarGarageInstance CurrentCarSetup { get; private set; }
-
-	[Newtonsoft.Json.JsonIgnore]
-	public int CurrentPhysicsPPIndex { get; private set; }
-
-	/// <summary>
 	/// The player's copy of the car; null when the player does not own it.
 	/// </summary>
 	public CarGarageInstance GetCarFromID(string carDBKey)
@@ -284,13 +268,72 @@ public class PlayerProfile
 		return CarsOwned.Find(car => car.CarDBKey == carDBKey);
 	}
 
+	public int BestEverMultiplayerWinStreak { get; set; }
+	public int BestEverMultiplayerWinStreakBanked { get; set; }
+	public int TotalMultiplayerStreaksCompleted { get; set; }
+	public int TotalMultiplayerStreaksLost { get; set; }
+	public int NumberOfStargazerMoments { get; set; }
+	public bool HasUpgradedFuelTank { get; set; }
+
+	/// <summary>
+	/// The steps of the multiplayer tutorial done.
+	/// </summary>
+	public bool MultiplayerTutorial_VersusRaceTeamCompleted { get; set; }
+	public bool MultiplayerTutorial_ConsumablesTimeRaceTeamCompleted { get; set; }
+	public bool MultiplayerTutorial_TracksideUpgradesCompleted { get; set; }
+	public bool MultiplayerTutorial_FirstPrizeCompleted { get; set; }
+	public bool MultiplayerTutorial_CardsButNoCarPartCompleted { get; set; }
+	public bool MultiplayerTutorial_EliteClubCompleted { get; set; }
+	public bool MultiplayerTutorial_LostWinStreakCompleted { get; set; }
+	public bool MultiplayerTutorial_MapRaceTeamCompleted { get; set; }
+	public bool MultiplayerTutorial_FirstCarPartCompleted { get; set; }
+	public bool MultiplayerTutorial_PrizeScreenCompleted { get; set; }
+	public bool MultiplayerTutorial_ElitePassCompleted { get; set; }
+	public bool MultiplayerTutorial_EliteCarCompleted { get; set; }
+	public bool MultiplayerTutorial_HasSeenRespectScreen { get; set; }
+
+	/// <summary>
+	/// The selected car's setup (the level fitted of each upgrade) and the physics it races with,
+	/// rebuilt by UpdateCurrentCarSetup then UpdateCurrentPhysicsSetup when the car or its upgrades
+	/// change.
+	/// </summary>
+	[JsonIgnore]
+	public Dictionary<eUpgradeType, int> CurrentCarSetup { get; private set; } = new Dictionary<eUpgradeType, int>();
+
+	[JsonIgnore]
+	public CarPhysicsSetup PlayerPhysicsSetup { get; private set; } = new CarPhysicsSetup();
+
 	public void UpdateCurrentCarSetup()
 	{
-		CurrentCarSetup = GetCurrentCar();
+		CurrentCarSetup = GetCurrentCar().UpgradeStatus.ToDictionary(upgrade => upgrade.Key, upgrade => upgrade.Value.levelFitted);
 	}
 
 	public void UpdateCurrentPhysicsSetup()
 	{
-		CurrentPhysicsPPIndex = CurrentCarSetup == null ? 0 : CurrentCarSetup.CurrentPPIndex;
+		PlayerPhysicsSetup = new CarPhysicsSetup(CurrentlySelectedCarDBKey, CurrentCarSetup);
+	}
+
+	/// <summary>
+	/// A car already owned stays as it is.
+	/// </summary>
+	public void GiveCar(string carDBKey, int colourIndex, bool isPro)
+	{
+		if (!IsCarOwned(carDBKey))
+		{
+			CarsOwned.Add(new CarGarageInstance { CarDBKey = carDBKey, ColourIndex = colourIndex, IsPro = isPro, CurrentPPIndex = CarDatabase.Instance.GetCar(carDBKey).PPIndex });
+		}
+	}
+
+	public void AddCash(int amount)
+	{
+		Cash += amount;
+	}
+
+	public void AddEventCompleted(int eventID)
+	{
+		if (!EventsCompleted.Contains(eventID))
+		{
+			EventsCompleted.Add(eventID);
+		}
 	}
 }

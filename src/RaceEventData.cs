@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -22,6 +24,32 @@ public class RaceEventData
 		get { return Group; }
 	}
 
+	public List<RaceEventRestriction> Restrictions { get; set; } = new List<RaceEventRestriction>();
+
+	/// <summary>
+	/// A tier's boss races are its crew battle.
+	/// </summary>
+	public bool IsBossRace()
+	{
+		return Group == Group.GetTierEvents().CrewBattleEvents;
+	}
+
+	/// <summary>
+	/// The boss race's place in the crew battle, from 0.
+	/// </summary>
+	public int BossRaceIndex()
+	{
+		return Group.RaceEvents.IndexOf(this);
+	}
+
+	/// <summary>
+	/// TRUE when the stock car meets every restriction.
+	/// </summary>
+	public RaceEventRestriction.RestrictionMet DoesMeetRestrictions(CarInfo car)
+	{
+		return Restrictions.All(restriction => restriction.DoesMeetRestrictionNaive(car) == RaceEventRestriction.RestrictionMet.TRUE) ? RaceEventRestriction.RestrictionMet.TRUE : RaceEventRestriction.RestrictionMet.FALSE;
+	}
+
 	public bool IsCompleted()
 	{
 		return PlayerProfileManager.Instance.ActiveProfile.EventsCompleted.Contains(EventID);
@@ -34,7 +62,8 @@ public class RaceEventData
 	};
 
 	/// <summary>
-	/// The car the player races in this event, by its key: a relay leg names it.
+	/// The car the player races in this event, by its key, such as a relay's leg; null when the
+	/// player picks.
 	/// </summary>
 	public string HumanCar { get; set; }
 

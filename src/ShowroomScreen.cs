@@ -16,6 +16,14 @@ public class ShowroomScreen : CSRScreen
 		get { return ScreenID.Showroom; }
 	}
 
+	/// <summary>
+	/// The showroom shows the cars it sells.
+	/// </summary>
+	public static bool VisibleInShowroom(CarInfo car)
+	{
+		return car.IsAvailableToBuyInShowroom();
+	}
+
 	public static void ShowScreenWithTierCarList(eCarTier tier)
 	{
 		ShowScreenWithPresetCarList(CarDatabase.Instance.GetAllCars(car => car.BaseCarTier == tier));
@@ -25,13 +33,5 @@ public class ShowroomScreen : CSRScreen
 	{
 		CarList = cars.ToList();
 		CSRScreenManager.Instance.PushScreen(ScreenID.Showroom);
-	}
-
-	/// <summary>
-	/// The showroom lists the cars it sells.
-	/// </summary>
-	public static bool VisibleInShowroom(CarInfo car)
-	{
-		return car.IsAvailableToBuyInShowroom();
 	}
 }

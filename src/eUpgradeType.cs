@@ -1,13 +1,13 @@
 /// <summary>
-/// The kinds of upgrade a car can be given.
+/// The kinds of car upgrade.
 /// </summary>
 public enum eUpgradeType
 {
-	Engine,
-	Turbo,
-	Intake,
-	Nitrous,
-	Body,
-	Tyres,
-	Gearbox,
+	ENGINE,
+	TURBO,
+	INTAKE,
+	NITROUS,
+	BODY,
+	TYRES,
+	GEARBOX,
 }

@@ -347,8 +347,8 @@ public class RelayTests : SceneTest
 		item.OnUpgradeButton();
 		Frames(1);
 		Assert.Equal("Muscle", Profile.CurrentlySelectedCarDBKey);
-		Assert.Same(car, Profile.CurrentCarSetup);
-		Assert.Equal(440, Profile.CurrentPhysicsPPIndex);
+		Assert.Equal("Muscle", Profile.PlayerPhysicsSetup.CarDBKey);
+		Assert.Equal(430, Profile.PlayerPhysicsSetup.PerformanceIndex);
 		Assert.Equal("Muscle", CarInfoUI.Instance.CurrentCarIDKey);
 		Assert.Equal(ScreenID.Tuning, CSRScreenManager.Instance.CurrentScreen);
 	}

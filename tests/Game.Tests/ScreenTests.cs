@@ -56,6 +56,8 @@ public class ScreenTests : SceneTest
 		SeasonServerDatabase.Instance.GetUnfinishedActiveLeaderboardStatuses().Add(new RtwLeaderboardStatusItem { event_id = 10 });
 		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = car });
 		Profile.CurrentlySelectedCarDBKey = car;
+		Profile.UpdateCurrentCarSetup();
+		Profile.UpdateCurrentPhysicsSetup();
 		EventScreen screen = Wire(new GameObject("Event").AddComponent<EventScreen>());
 		screen.EventIcon.gameObject.AddComponent<Renderer>();
 		Wire(screen.SpotPrizeBarPrefab.AddComponent<SpotPrizeBar>());
