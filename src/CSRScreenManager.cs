@@ -28,18 +28,13 @@ public class CSRScreenManager : MonoBehaviour
 	/// <summary>
 	/// The registered screen of the current screen ID; null when none is registered.
 	/// </summary>
-	public CSRScreen ActiveScreen
+	public CSRScreen ActiveCSRScreen
 	{
 		get
 		{
 			CSRScreen screen;
 			return stack.Count > 0 && screens.TryGetValue(CurrentScreen, out screen) ? screen : null;
 		}
-	}
-
-	public CSRScreen ActiveCSRScreen
-	{
-		get { return ActiveScreen; }
 	}
 
 	/// <summary>
@@ -114,7 +109,7 @@ public class CSRScreenManager : MonoBehaviour
 		}
 		bool alreadyOnStack = pushed.HasValue && stack.Contains(pushed.Value);
 		changeStack();
-		shown = ActiveScreen;
+		shown = ActiveCSRScreen;
 		if (shown != null)
 		{
 			shown.gameObject.SetActive(true);

@@ -29,7 +29,7 @@ public class FriendsSignInScreen : MonoBehaviour
 
         // Assumes the active screen is the career map; any other screen makes the cast null and
         // the next line throws.
-        CareerModeMapScreen careerModeMapScreen = CSRScreenManager.Instance.ActiveScreen as CareerModeMapScreen;
+        CareerModeMapScreen careerModeMapScreen = CSRScreenManager.Instance.ActiveCSRScreen as CareerModeMapScreen;
         EventPane mEventPane = careerModeMapScreen.eventPane;
 
         // Centres horizontally in the space outside the event pane, e.g. screen width 1024 and

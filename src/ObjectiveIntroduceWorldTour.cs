@@ -100,16 +100,16 @@ public class ObjectiveIntroduceWorldTour : Objective
 
         // Handle the nav stuff
         CSRScreenManager.Instance.PushScreenWithFakedHistory(ScreenID.CrewProgression, fakedHistory);
-        // Applies the push now so ActiveScreen below reflects the crew screen rather than the
+        // Applies the push now so ActiveCSRScreen below reflects the crew screen rather than the
         // previous one.
         CSRScreenManager.Instance.UpdateImmediately();
 
         // If the push did not leave the crew screen active, stop before the intro is marked seen,
         // so the popup can appear again on a later screen change.
-        if (CSRScreenManager.Instance.ActiveScreen as CrewProgressionScreen == null)
+        if (CSRScreenManager.Instance.ActiveCSRScreen as CrewProgressionScreen == null)
             return;
 
-        var crewScreen = CSRScreenManager.Instance.ActiveScreen as CrewProgressionScreen;
+        var crewScreen = CSRScreenManager.Instance.ActiveCSRScreen as CrewProgressionScreen;
 
         // Configure the screen
         NarrativeScene worldTourIntroScene;

@@ -100,12 +100,12 @@ public class WorldTourThemeObjectiveBeatWorldTourDecorator : ObjectiveDecoratorB
             if (!TierXManager.Instance.GetNarrativeScene(introSceneID, out introScene))
                 return false;
 
-            // The screen is pushed and updated at once so ActiveScreen is the crew progression
+            // The screen is pushed and updated at once so ActiveCSRScreen is the crew progression
             // screen when it is read below.
             CSRScreenManager.Instance.PushScreen(ScreenID.CrewProgression);
             CSRScreenManager.Instance.UpdateImmediately();
 
-            CrewProgressionScreen crewProgressionScreen = CSRScreenManager.Instance.ActiveScreen as CrewProgressionScreen;
+            CrewProgressionScreen crewProgressionScreen = CSRScreenManager.Instance.ActiveCSRScreen as CrewProgressionScreen;
             if (crewProgressionScreen == null)
                 return false;
 

@@ -41,7 +41,7 @@ public class ObjectiveTests : SceneTest
 
 		PopUpManager.Instance.ConfirmPopUp();
 		Assert.Equal(5, CareerModeMapScreen.mapPaneSelected);
-		Assert.Same(crew, CSRScreenManager.Instance.ActiveScreen);
+		Assert.Same(crew, CSRScreenManager.Instance.ActiveCSRScreen);
 		Assert.Equal("worldtour_intro", crew.Scene.ID);
 		Assert.True(Profile.HasSeenWorldTourIntro);
 		Assert.Contains(ObjectiveIntroduceWorldTour.ObjectiveID, Profile.ObjectivesCompleted);
@@ -72,7 +72,7 @@ public class ObjectiveTests : SceneTest
 
 		TierXManager.Instance.ProcessAsset("[{\"ID\":\"TierX_Europe\"}]");
 		PopUpManager.Instance.ConfirmPopUp();
-		Assert.Same(crew, CSRScreenManager.Instance.ActiveScreen);
+		Assert.Same(crew, CSRScreenManager.Instance.ActiveCSRScreen);
 		Assert.Null(crew.Scene);
 		Assert.False(Profile.HasSeenWorldTourIntro);
 		Assert.Equal(ObjectiveIntroduceWorldTour.ObjectiveID, ObjectiveManager.Instance.CurrentObjective.UID());
