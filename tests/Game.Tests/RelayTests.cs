@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using State = RelayResultsScreen.ScreenState;
@@ -46,33 +45,6 @@ public class RelayTests : SceneTest
 	{
 		foreach (eUpgradeType type in Enum.GetValues(typeof(eUpgradeType)))
 			car.UpgradeStatus[type] = new CarUpgradeStatus { levelOwned = owned, levelFitted = fitted };
-	}
-
-	/// <summary>Gives each unset public object field a child carrying what it needs, as a prefab would.</summary>
-	private static void Wire(Component component)
-	{
-		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
-			type = type == typeof(SpriteRoot) ? typeof(PackedSprite) : type;
-			if (field.GetValue(component) != null || field.IsDefined(typeof(HideInInspector)) || type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
-				continue;
-			GameObject child = new GameObject(field.Name);
-			child.transform.parent = component.transform;
-			Component part = type == typeof(GameObject) ? null : child.AddComponent(type);
-			if (part is DummyTextButton)
-				child.AddComponent<SpriteText>();
-			if (part != null)
-				Wire(part);
-			object value = part ?? (object)child;
-			if (field.FieldType.IsArray)
-			{
-				Array array = Array.CreateInstance(type, 1);
-				array.SetValue(value, 0);
-				value = array;
-			}
-			field.SetValue(component, value);
-		}
 	}
 
 	private static GameObject Prefab<T>() where T : Component

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,24 +8,6 @@ public class ScreenTests : SceneTest
 	public ScreenTests()
 	{
 		Boot();
-	}
-
-	/// <summary>What a prefab would hold: each unset public object field gets a child object, widgets in turn.</summary>
-	private static T Wire<T>(T component, int depth = 2) where T : Component
-	{
-		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			Type type = field.FieldType;
-			if (type.IsAbstract || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
-				continue;
-			GameObject child = new GameObject(field.Name);
-			child.transform.parent = component.transform;
-			object value = type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type);
-			field.SetValue(component, value);
-			if (value is MonoBehaviour widget && depth > 0)
-				Wire(widget, depth - 1);
-		}
-		return component;
 	}
 
 	private static void Show(ScreenID screen)

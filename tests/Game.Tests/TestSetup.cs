@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +53,36 @@ public abstract class SceneTest : IDisposable
 	protected static bool Condition(string type, string detailsJson = "{}")
 	{
 		return Eligible("{\"PossibleGameStates\":[{\"Conditions\":[{\"Type\":\"" + type + "\",\"Details\":" + detailsJson + "}]}]}");
+	}
+
+	/// <summary>
+	/// Gives each unset public object field a child carrying what it needs, as a prefab would.
+	/// </summary>
+	protected static T Wire<T>(T component) where T : Component
+	{
+		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			type = type == typeof(SpriteRoot) ? typeof(PackedSprite) : type;
+			if (field.GetValue(component) != null || field.IsDefined(typeof(HideInInspector)) || type.IsAbstract || type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+				continue;
+			GameObject child = new GameObject(field.Name);
+			child.transform.parent = component.transform;
+			Component part = type == typeof(GameObject) ? null : type == typeof(Transform) ? child.transform : child.AddComponent(type);
+			if (part is DummyTextButton)
+				child.AddComponent<SpriteText>();
+			if (part is MonoBehaviour)
+				Wire(part);
+			object value = part ?? (object)child;
+			if (field.FieldType.IsArray)
+			{
+				Array array = Array.CreateInstance(type, 1);
+				array.SetValue(value, 0);
+				value = array;
+			}
+			field.SetValue(component, value);
+		}
+		return component;
 	}
 
 	protected static void Frames(int count)
