@@ -9,7 +9,6 @@ public static class BoostNitrous
 	/// </summary>
 	public static bool TierBossChallengeFinished(eCarTier tier)
 	{
-		TierEvents tierEvents = GameDatabase.Instance.CareerConfiguration.CareerRaceEvents.GetTierEvents(tier);
-		return RaceEventQuery.Instance.GetCrewBattleEvent(tierEvents, true) == null;
+		return PlayerProfileManager.Instance.ActiveProfile.GetBossChallengeState(tier) == BossChallengeStateEnum.FINISHED;
 	}
 }

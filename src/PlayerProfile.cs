@@ -161,26 +161,26 @@ public class PlayerProfile
 
 	public CarGarageInstance GetCurrentCar()
 	{
-		return CarsOwned.Find(car => car.CarDBKey == CurrentlySelectedCarDBKey);
+		return GetCarFromID(CurrentlySelectedCarDBKey);
 	}
 
 	/// <summary>
-	/// From the tier's crew battle events completed: none, some or all.
+	/// From the tier's crew battle events completed: all (finished), none, or some.
 	/// </summary>
 	public BossChallengeStateEnum GetBossChallengeState(eCarTier tier)
 	{
 		RaceEventGroup crewBattle = GameDatabase.Instance.CareerConfiguration.CareerRaceEvents.GetTierEvents(tier).CrewBattleEvents;
 		int complete = crewBattle.NumEventsComplete();
-		if (complete == 0)
+		if (complete == crewBattle.NumOfEvents())
 		{
-			return BossChallengeStateEnum.NOT_STARTED;
+			return BossChallengeStateEnum.FINISHED;
 		}
-		return complete == crewBattle.NumOfEvents() ? BossChallengeStateEnum.FINISHED : BossChallengeStateEnum.IN_PROGRESS;
+		return complete == 0 ? BossChallengeStateEnum.NOT_STARTED : BossChallengeStateEnum.IN_PROGRESS;
 	}
 
 	public bool IsCarOwned(string carDBKey)
 	{
-		return CarsOwned.Any(car => car.CarDBKey == carDBKey);
+		return GetCarFromID(carDBKey) != null;
 	}
 
 	public WorldTourThemeProgress GetWorldTourProgress(string themeID)
@@ -231,13 +231,8 @@ public class PlayerProfile
 	/// </summary>
 	public void AwardCar(string carDBKey, bool isPro)
 	{
-		CarGarageInstance car = CarsOwned.Find(owned => owned.CarDBKey == carDBKey);
-		if (car == null)
-		{
-			car = new CarGarageInstance { CarDBKey = carDBKey };
-			CarsOwned.Add(car);
-		}
-		car.IsPro |= isPro;
+		GiveCar(carDBKey, 0, isPro);
+		GetCarFromID(carDBKey).IsPro |= isPro;
 		CurrentlySelectedCarDBKey = carDBKey;
 	}
 
