@@ -139,7 +139,7 @@ public class GameStateFacade : IGameState
 
 	/// <summary>
 	/// Records the race: the sequence's raced level (and won level on a win), the win count, the
-	/// pin's lifetime group, the current sequence and the result.
+	/// pin's lifetime group and the result, whose sequence becomes the current one.
 	/// </summary>
 	public void SetPinToRaced(string themeID, ScheduledPin pin, bool won)
 	{
@@ -155,7 +155,6 @@ public class GameStateFacade : IGameState
 		{
 			progress.GetPinLifetime(pin.LifetimeGroup).RaceCountLastRacedAt = progress.RacesWonSinceStateChange;
 		}
-		progress.CurrentSequenceID = pin.ParentSequence.ID;
 		progress.RaceResults.Add(new WorldTourRaceResult { SequenceID = pin.ParentSequence.ID, LifetimeGroup = pin.LifetimeGroup, Won = won });
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 /// <summary>
 /// The player's progress through one world-tour theme.
@@ -16,12 +17,16 @@ public class WorldTourThemeProgress
 	/// </summary>
 	public int RacesWonSinceStateChange { get; set; }
 
-	/// <summary>
-	/// The sequence of the pin last raced.
-	/// </summary>
-	public string CurrentSequenceID { get; set; }
-
 	public List<WorldTourRaceResult> RaceResults { get; set; } = new List<WorldTourRaceResult>();
+
+	/// <summary>
+	/// The sequence of the pin last raced; null before any race.
+	/// </summary>
+	[JsonIgnore]
+	public string CurrentSequenceID
+	{
+		get { return RaceResults.Count == 0 ? null : RaceResults[RaceResults.Count - 1].SequenceID; }
+	}
 
 	public WorldTourSequenceProgress GetSequence(string sequenceID)
 	{
