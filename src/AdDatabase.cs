@@ -1,11 +1,18 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Loads the video-for-reward configurations.
+/// Loads the ad configuration: the providers that serve each ad space, and the video-for-reward
+/// configurations.
 /// </summary>
 public class AdDatabase : ConfigurationAssetLoader
 {
-	private List<VideoForRewardConfiguration> videoForRewards = new List<VideoForRewardConfiguration>();
+	private class AdConfiguration
+	{
+		public Dictionary<AdManager.AdSpace, List<string>> AdSpaceProviders = new Dictionary<AdManager.AdSpace, List<string>>();
+		public List<VideoForRewardConfiguration> VideoForRewards = new List<VideoForRewardConfiguration>();
+	}
+
+	private AdConfiguration configuration = new AdConfiguration();
 
 	public AdDatabase() : base(CSRAssetTypes.configuration_file, "AdConfiguration")
 	{
@@ -13,11 +20,20 @@ public class AdDatabase : ConfigurationAssetLoader
 
 	protected override void ProcessEventAssetDataString(string assetDataString)
 	{
-		videoForRewards = JsonConverter.DeserializeObject<List<VideoForRewardConfiguration>>(assetDataString);
+		configuration = JsonConverter.DeserializeObject<AdConfiguration>(assetDataString);
 	}
 
 	public VideoForRewardConfiguration GetConfiguration(VideoForRewardConfiguration.eRewardID rewardID)
 	{
-		return videoForRewards.Find(config => config.RewardID == rewardID);
+		return configuration.VideoForRewards.Find(config => config.RewardID == rewardID);
+	}
+
+	/// <summary>
+	/// Whether the configuration names the provider among those that serve the ad space.
+	/// </summary>
+	public bool ProviderServesAdSpace(string providerName, AdManager.AdSpace adSpace)
+	{
+		List<string> providerNames;
+		return configuration.AdSpaceProviders.TryGetValue(adSpace, out providerNames) && providerNames.Contains(providerName);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shows ads through the providers it holds: a space is shown by the first enabled provider
-/// that has an ad precached for it.
+/// that the ad configuration names for it and that has an ad precached for it.
 /// </summary>
 public class AdManager : MonoBehaviour
 {
@@ -22,7 +22,10 @@ public class AdManager : MonoBehaviour
 		{
 			foreach (AdSpace adSpace in Enum.GetValues(typeof(AdSpace)))
 			{
-				provider.Precache(SpaceName(provider, adSpace));
+				if (Serves(provider, adSpace))
+				{
+					provider.Precache(SpaceName(provider, adSpace));
+				}
 			}
 		}
 	}
@@ -57,7 +60,12 @@ public class AdManager : MonoBehaviour
 
 	private IAdProvider FindProvider(AdSpace adSpace)
 	{
-		return providers.FirstOrDefault(provider => provider.IsEnabled && provider.PrecachingStatus(SpaceName(provider, adSpace)) == AdPrecachingState.Precached);
+		return providers.FirstOrDefault(provider => provider.IsEnabled && Serves(provider, adSpace) && provider.PrecachingStatus(SpaceName(provider, adSpace)) == AdPrecachingState.Precached);
+	}
+
+	private static bool Serves(IAdProvider provider, AdSpace adSpace)
+	{
+		return GameDatabase.Instance.Ad.ProviderServesAdSpace(provider.Name, adSpace);
 	}
 
 	/// <summary>

@@ -190,28 +190,22 @@ public class RPBoostTests : SceneTest
 	}
 
 	[Fact]
-	public void TheAdManagerTakesTheProvidersTheBootSwitchesLeaveOnAndAsksEnabledOnes()
+	public void TheVideoSpaceIsServedOnlyByTheProvidersItsConfigurationNames()
 	{
 		AdManager.AdSpace space = AdManager.AdSpace.RPBoostVideo;
 		Assert.False(CSRAdManager.Instance.HasAdvertToDisplay(space));
 		Advertisement.MakeReady(Space);
 		Assert.True(CSRAdManager.Instance.HasAdvertToDisplay(space));
 
+		// With Unity Ads switched off at boot, a loaded MoPub interstitial, which can only be
+		// dismissed, is not offered for the video.
 		GameDatabase.Instance.KillSwitches.ProcessAsset("{\"UnityAds\":true}");
 		Restart();
 		Frames(1);
-		Assert.False(CSRAdManager.Instance.HasAdvertToDisplay(space));
+		Advertisement.MakeReady(Space);
 		MoPubManager.OnInterstitialLoaded(Space + "Tablet");
-		Assert.True(CSRAdManager.Instance.HasAdvertToDisplay(space));
-		BasePlatform.ActivePlatform.TargetAppStore = CSRAppStore.Amazon;
 		Assert.False(CSRAdManager.Instance.HasAdvertToDisplay(space));
-
-		// MoPub reports only a dismissal, which earns nothing.
-		BasePlatform.ActivePlatform.TargetAppStore = CSRAppStore.GooglePlay;
-		VideoForRewardsManager.Instance.StartFlow(RPReward);
-		MoPubManager.OnInterstitialDismissed();
-		Assert.False(CSRAdManager.Instance.HasAdvertToDisplay(space));
-		Assert.Equal(DateTime.MinValue, Profile.VideoForRPBonusEndTime);
+		Assert.DoesNotContain(Rows(ShowScreen()), row => row.Bonus is RPBonusAd);
 	}
 
 	[Fact]
