@@ -17,6 +17,7 @@ public class GameStart : MonoBehaviour
 		new FriendsRewardManager();
 		new ServerSynchronisedTime();
 		new CarDatabase().Load();
+		PlayerProfileManager.Instance.ActiveProfile.UpdateCurrentSetups();
 		new TierXManager().Load();
 		new GameDatabase().Load();
 		new UserManager();

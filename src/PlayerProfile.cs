@@ -234,6 +234,7 @@ public class PlayerProfile
 		GiveCar(carDBKey, 0, isPro);
 		GetCarFromID(carDBKey).IsPro |= isPro;
 		CurrentlySelectedCarDBKey = carDBKey;
+		UpdateCurrentSetups();
 	}
 
 	public void AwardUnlockableLivery(string carDBKey, string livery)
@@ -306,6 +307,19 @@ public class PlayerProfile
 	public void UpdateCurrentPhysicsSetup()
 	{
 		PlayerPhysicsSetup = new CarPhysicsSetup(CurrentlySelectedCarDBKey, CurrentCarSetup);
+	}
+
+	/// <summary>
+	/// Both of the above, once the car database is loaded; a profile without a current car keeps
+	/// the empty setup.
+	/// </summary>
+	public void UpdateCurrentSetups()
+	{
+		if (GetCurrentCar() != null)
+		{
+			UpdateCurrentCarSetup();
+			UpdateCurrentPhysicsSetup();
+		}
 	}
 
 	/// <summary>

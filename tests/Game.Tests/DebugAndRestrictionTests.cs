@@ -246,6 +246,16 @@ public class DebugAndRestrictionTests : SceneTest
 	}
 
 	[Fact]
+	public void ACarModelMetByTheAwardedCarLeavesTheCashPopup()
+	{
+		CashRequired cash = new CashRequired(JsonConverter.DeserializeObject<RaceEventData>("{'Restrictions':[{'RestrictionType':'CAR_MODEL','CarModels':['Hyper']},{'RestrictionType':'CASH_MORE_THAN','Cash':5000}]}"));
+		Profile.AwardCar("Hyper", false);
+		AssertEntry(Bubble(cash)[0], "Cars allowed: W16 Hyper", "map_restriction_car", false);
+		cash.RestrictionButtonPressed();
+		Assert.Equal("TEXT_POPUPS_RESTRICTION_CASH_NEED_MORE_TITLE", Shown.Title);
+	}
+
+	[Fact]
 	public void ExtendedGasTankRestrictionLeadsToTheFuelUpgradeShop()
 	{
 		ExtendedGasTankRequired gas = new ExtendedGasTankRequired(Event(303));

@@ -35,10 +35,8 @@ public class ScreenTests : SceneTest
 	{
 		Event.EndTime = DateTime.UtcNow.AddHours(hoursLeft);
 		SeasonServerDatabase.Instance.GetUnfinishedActiveLeaderboardStatuses().Add(new RtwLeaderboardStatusItem { event_id = 10 });
-		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = car });
-		Profile.CurrentlySelectedCarDBKey = car;
-		Profile.UpdateCurrentCarSetup();
-		Profile.UpdateCurrentPhysicsSetup();
+		if (car != null)
+			Profile.AwardCar(car, false);
 		EventScreen screen = Wire(new GameObject("Event").AddComponent<EventScreen>());
 		screen.EventIcon.gameObject.AddComponent<Renderer>();
 		Wire(screen.SpotPrizeBarPrefab.AddComponent<SpotPrizeBar>());
@@ -85,6 +83,18 @@ public class ScreenTests : SceneTest
 		Show(ScreenID.MultiplayerEvent);
 		Assert.Null(Shown);
 		Assert.Equal(3, Profile.EventDifficultyLevel);
+	}
+
+	[Fact]
+	public void TheSavedCurrentCarMayRaceTheEventAfterAStart()
+	{
+		Profile.AwardCar("Muscle", false);
+		PlayerProfileManager.Instance.RequestImmediateSaveActiveProfile();
+		Restart();
+		OpenEvent(null, 1);
+		MultiplayerEventScreen screen = (MultiplayerEventScreen)CSRScreenManager.Instance.ActiveCSRScreen;
+		Assert.True(screen.RaceButton.activeSelf);
+		Assert.False(screen.RestrictionPanel.gameObject.activeSelf);
 	}
 
 	[Fact]
