@@ -653,8 +653,9 @@ public class WorldTourLastRaceInSequenceWasFinalPinCondition : EligibilityCondit
 		int eventCount = gameState.GetEventCountInSequenceFromProfile( theme , details.StringValue );
 		
 		// The last pin in a sequence has index eventCount - 1, so the raced level is treated as
-		// zero-based. Example: 5 events means level 4 is the final pin.
-		return (lastRacedLevel == (eventCount -1) );
+		// zero-based. Example: 5 events means level 4 is the final pin. A sequence the theme does
+		// not have has no final pin.
+		return eventCount > 0 && (lastRacedLevel == (eventCount -1) );
 	}
 	protected override string HumanReadableValidConditionString( EligibilityConditionDetails details )
 	{

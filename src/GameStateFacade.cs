@@ -12,6 +12,16 @@ public class GameStateFacade : IGameState
 	}
 
 	/// <summary>
+	/// The player's progress in the theme, as read: a blank one, not kept, for a theme not yet
+	/// played or for none.
+	/// </summary>
+	private static WorldTourThemeProgress Progress(string themeID)
+	{
+		WorldTourThemeProgress progress;
+		return themeID != null && Profile.WorldTourProgress.TryGetValue(themeID, out progress) ? progress : new WorldTourThemeProgress();
+	}
+
+	/// <summary>
 	/// Super nitrous is offered for the current car once the player has raced.
 	/// </summary>
 	public bool CanOfferSuperNitrous
@@ -32,7 +42,7 @@ public class GameStateFacade : IGameState
 		get
 		{
 			string themeID = CurrentWorldTourThemeID;
-			return themeID == null ? null : Profile.GetWorldTourProgress(themeID).CurrentSequenceID;
+			return themeID == null ? null : Progress(themeID).CurrentSequenceID;
 		}
 	}
 
@@ -81,17 +91,17 @@ public class GameStateFacade : IGameState
 
 	public int LastRacedEventSequenceLevel(string themeID, string sequenceID)
 	{
-		return Profile.GetWorldTourProgress(themeID).GetSequence(sequenceID).LastRacedLevel;
+		return Progress(themeID).GetSequence(sequenceID).LastRacedLevel;
 	}
 
 	public int LastWonEventSequenceLevel(string themeID, string sequenceID)
 	{
-		return Profile.GetWorldTourProgress(themeID).GetSequence(sequenceID).LastWonLevel;
+		return Progress(themeID).GetSequence(sequenceID).LastWonLevel;
 	}
 
 	public int LastShownEventSequenceLevel(string themeID, string sequenceID)
 	{
-		return Profile.GetWorldTourProgress(themeID).GetSequence(sequenceID).LastShownLevel;
+		return Progress(themeID).GetSequence(sequenceID).LastShownLevel;
 	}
 
 	/// <summary>
@@ -115,13 +125,13 @@ public class GameStateFacade : IGameState
 	/// </summary>
 	public int GetWorldTourRaceResultCount(string themeID, string sequenceID, string lifetimeGroup, bool won)
 	{
-		return Profile.GetWorldTourProgress(themeID).RaceResults.Count(result =>
+		return Progress(themeID).RaceResults.Count(result =>
 			(string.IsNullOrEmpty(sequenceID) || result.SequenceID == sequenceID) && result.LifetimeGroup == lifetimeGroup && result.Won == won);
 	}
 
 	public int GetPinScheduleRacesWonSinceStateChange(string themeID)
 	{
-		return Profile.GetWorldTourProgress(themeID).RacesWonSinceStateChange;
+		return Progress(themeID).RacesWonSinceStateChange;
 	}
 
 	/// <summary>
@@ -134,7 +144,7 @@ public class GameStateFacade : IGameState
 		{
 			return null;
 		}
-		return Profile.GetWorldTourProgress(themeID).GetPinLifetime(lifetimeGroup);
+		return Progress(themeID).GetPinLifetime(lifetimeGroup);
 	}
 
 	/// <summary>
@@ -160,7 +170,7 @@ public class GameStateFacade : IGameState
 
 	public ThemeCompletionLevel GetWorldTourThemeCompletionLevel(string themeID)
 	{
-		return Profile.GetWorldTourProgress(themeID).CompletionLevel;
+		return Progress(themeID).CompletionLevel;
 	}
 
 	/// <summary>

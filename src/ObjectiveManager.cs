@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -41,6 +42,32 @@ public class ObjectiveManager : MonoBehaviour
 		foreach (Objective objective in Objectives.Where(IsOpen))
 		{
 			objective.ScreenHasChanged(newScreen);
+		}
+	}
+
+	/// <summary>
+	/// The objectives still to do by their own state, so that a completion one theme's decorator
+	/// recorded under its objective's ID does not silence the next theme's. Decorators are left
+	/// out: each objective tells its current one.
+	/// </summary>
+	private IEnumerable<Objective> Undecorated
+	{
+		get { return Objectives.Where(o => o.CompletionState() == eObjectiveState.NotComplete && !(o is ObjectiveDecoratorBase)); }
+	}
+
+	public void OnWorldTourThemeSetupComplete()
+	{
+		foreach (Objective objective in Undecorated)
+		{
+			objective.OnWorldTourThemeSetupComplete();
+		}
+	}
+
+	public void OnEventSelected(RaceEventData eventData)
+	{
+		foreach (Objective objective in Undecorated)
+		{
+			objective.OnEventSelected(eventData);
 		}
 	}
 

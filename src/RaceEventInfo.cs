@@ -13,11 +13,12 @@ public class RaceEventInfo
 	}
 
 	/// <summary>
-	/// Makes the event the current one. The tier the race counts in and the flag ask for nothing
-	/// more here.
+	/// Makes the event the current one and tells the objectives it was selected. The tier the race
+	/// counts in and the flag ask for nothing more here.
 	/// </summary>
 	public void PopulateFromRaceEvent(RaceEventData raceEvent, eCarTier tier, bool flag)
 	{
 		CurrentEvent = raceEvent;
+		ObjectiveManager.Instance.OnEventSelected(raceEvent);
 	}
 }

@@ -81,6 +81,21 @@ public class TierXManager : ConfigurationAssetLoader
 	}
 
 	/// <summary>
+	/// Enters the theme, as the world-tour map does when the player picks it; an unknown theme
+	/// changes nothing.
+	/// </summary>
+	public void SetupTheme(string themeID)
+	{
+		if (GetTheme(themeID) == null)
+		{
+			return;
+		}
+		CurrentThemeName = themeID;
+		RefreshThemeMap();
+		ObjectiveManager.Instance.OnWorldTourThemeSetupComplete();
+	}
+
+	/// <summary>
 	/// Puts each sequence's next pin of the current theme on the map, recording it as shown.
 	/// </summary>
 	public void RefreshThemeMap()

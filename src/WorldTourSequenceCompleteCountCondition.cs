@@ -6,10 +6,7 @@ public class WorldTourSequenceCompleteCountCondition : EligibilityConditionBase
 		string themeID = WorldTourThemeID(gameState, details);
 		foreach (string stringValue in details.StringValues)
 		{
-			// A sequence counts as complete when its last won level is the final index, which is
-			// the event count minus one.
-			int num2 = gameState.LastWonEventSequenceLevel(themeID, stringValue);
-			if (num2 == gameState.GetEventCountInSequenceFromProfile(themeID, stringValue) - 1)
+			if (gameState.IsSequenceComplete(themeID, stringValue))
 			{
 				num++;
 			}

@@ -15,7 +15,10 @@ public class WorldTourThemesCompletionButton : FancyDebugButtonWorldTourCareer
 		// The theme is re-read on each press; the label shows the level for the theme from the
 		// last press, empty before any.
 		themeID = TierXManager.Instance.CurrentThemeName;
-		gs.IncrementWorldTourThemeCompletionLevel(themeID);
+		if (themeID != null)
+		{
+			gs.IncrementWorldTourThemeCompletionLevel(themeID);
+		}
 	}
 	
 	public override void OnGUI( GUIStyle textStyle )

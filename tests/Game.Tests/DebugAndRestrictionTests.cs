@@ -205,12 +205,17 @@ public class DebugAndRestrictionTests : SceneTest
 	[Fact]
 	public void ThemeCompletionButtonRaisesTheCurrentThemesLevel()
 	{
-		TierXManager.Instance.CurrentThemeName = "TierX_Europe";
 		WorldTourThemesCompletionButton button = new WorldTourThemesCompletionButton();
-		button.OnPressed();
-		button.OnPressed();
-		Assert.Equal(ThemeCompletionLevel.LEVEL_2, Profile.GetWorldTourProgress("TierX_Europe").CompletionLevel);
 		Open(button);
+		button.OnPressed();
+		Frames(1);
+		Assert.Empty(Profile.WorldTourProgress);
+
+		TierXManager.Instance.CurrentThemeName = "TierX_Europe";
+		button.OnPressed();
+		button.OnPressed();
+		Frames(1);
+		Assert.Equal(ThemeCompletionLevel.LEVEL_2, Profile.GetWorldTourProgress("TierX_Europe").CompletionLevel);
 		Assert.Equal("LEVEL_2", GUI.Drawn.Single().Text);
 	}
 

@@ -117,6 +117,43 @@ public class ObjectiveTests : SceneTest
 	}
 
 	[Fact]
+	public void EnteringAThemeShowsItsIntroSelectedEventsAndItsPopupRaiseTheSavedLevel()
+	{
+		AddScreen<CrewProgressionScreen>();
+		Frames(1);
+		TierXManager.Instance.SetupTheme("Nowhere");
+		Assert.Null(TierXManager.Instance.CurrentThemeName);
+		TierXManager.Instance.SetupTheme("TierX_Europe");
+		Assert.Equal("europe_intro", ((CrewProgressionScreen)CSRScreenManager.Instance.ActiveCSRScreen).Scene.ID);
+		RaceEventInfo.Instance.PopulateFromRaceEvent(null, eCarTier.TIER_1, false);
+		RaceEventInfo.Instance.PopulateFromRaceEvent(null, eCarTier.TIER_1, false);
+		Assert.Equal(ThemeCompletionLevel.LEVEL_2, Profile.GetWorldTourProgress("TierX_Europe").CompletionLevel);
+
+		TierXManager.Instance.SetupTheme("TierX_Europe");
+		Assert.Equal("TEXT_POPUPS_WT_EUROPE_TITLE", PopUpManager.Instance.ShownPopUp.Title);
+		PopUpManager.Instance.ConfirmPopUp();
+		Restart();
+		Assert.Equal(ThemeCompletionLevel.LEVEL_3, Profile.GetWorldTourProgress("TierX_Europe").CompletionLevel);
+	}
+
+	[Fact]
+	public void AfterOneThemesTutorialTheNextThemesPopupEntersItsTierOnOk()
+	{
+		AddScreen<CareerModeMapScreen>();
+		TierXManager.Instance.SetupTheme("TierX_Europe");
+		for (int i = 0; i < 3; i++)
+			new WorldTourThemesCompletionButton().OnPressed();
+		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
+		Frames(1);
+		Assert.Contains(ObjectiveBeatWorldTour.ObjectiveID, Profile.ObjectivesCompleted);
+
+		TierXManager.Instance.SetupTheme("TierX_America");
+		Assert.Equal("TEXT_POPUPS_WT_AMERICA_TITLE", PopUpManager.Instance.ShownPopUp.Title);
+		PopUpManager.Instance.ConfirmPopUp();
+		Assert.Equal(eCarTier.TIER_2, ((CareerModeMapScreen)CSRScreenManager.Instance.ActiveCSRScreen).SelectedTier);
+	}
+
+	[Fact]
 	public void ThemesWithoutDecoratorDataGetTheDisabledDummy()
 	{
 		TierXManager.Instance.CurrentThemeName = "TierX_Asia";

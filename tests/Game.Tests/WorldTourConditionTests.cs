@@ -38,6 +38,18 @@ public class WorldTourConditionTests : SceneTest
 	}
 
 	[Fact]
+	public void ConditionsSeeTheEnteredThemeAndItsSequenceButNoSequenceItLacks()
+	{
+		TierXManager.Instance.SetupTheme("TierX_Asia");
+		Assert.True(Condition("WorldTourSequenceLevel", "{\"StringValue\":\"Sprint\",\"MinValue\":0,\"MaxValue\":0}"));
+		Race("TierX_Asia", "Sprint", 1, true);
+		Assert.True(Condition("CurrentWorldTourSequence", "{\"StringValue\":\"Sprint\"}"));
+		Assert.True(Condition("WorldTourSequenceCompleteCount", "{\"StringValues\":[\"Sprint\",\"Drag\"],\"MinValue\":1,\"MaxValue\":1}"));
+		Assert.True(Condition("WorldTourLastRaceInSequenceWasFinalPin", "{\"StringValue\":\"Sprint\"}"));
+		Assert.False(Condition("WorldTourLastRaceInSequenceWasFinalPin", "{\"StringValue\":\"Drag\"}"));
+	}
+
+	[Fact]
 	public void ThemeExpressionsSelectThemesAndTheMatchRequirementCounts()
 	{
 		Race("TierX_Europe", "Sprint", 0, true);
