@@ -8,6 +8,8 @@ public class CareerModeMapScreen : CSRScreen
 
 	public EventPane eventPane;
 
+	private bool friendsPanelSetUp;
+
 	/// <summary>
 	/// The tier the map shows.
 	/// </summary>
@@ -16,6 +18,25 @@ public class CareerModeMapScreen : CSRScreen
 	public override ScreenID ID
 	{
 		get { return ScreenID.CareerModeMap; }
+	}
+
+	public override void OnActivate(bool zAlreadyOnStack)
+	{
+		base.OnActivate(zAlreadyOnStack);
+		friendsPanelSetUp = false;
+	}
+
+	/// <summary>
+	/// Sets up the friends panel once per showing, after the panel has cached itself on its Start.
+	/// </summary>
+	protected override void Update()
+	{
+		base.Update();
+		if (!friendsPanelSetUp && MapScreenCache.FriendsInviteScreenGO != null)
+		{
+			friendsPanelSetUp = true;
+			MapScreenCache.FriendsInviteScreenGO.GetComponent<FriendsSignInScreen>().SetUp();
+		}
 	}
 
 	public void OnTierSelected(eCarTier tier)

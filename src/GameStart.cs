@@ -25,6 +25,7 @@ public class GameStart : MonoBehaviour
 		new AppStore();
 		new BasePlatform();
 		new BaseDevice();
+		new EditorNotificationManager();
 		new UICacheManager();
 		new VideoForRewardsManager();
 		new SceneManagerGarage();

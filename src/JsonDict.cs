@@ -16,7 +16,7 @@ public class JsonDict
 	{
 		try
 		{
-			json = JObject.Parse(text);
+			json = JObject.Parse(text ?? string.Empty);
 			return true;
 		}
 		catch (JsonException)

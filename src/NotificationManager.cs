@@ -4,6 +4,13 @@
 /// </summary>
 public abstract class NotificationManager
 {
+	public static NotificationManager Instance { get; private set; }
+
+	protected NotificationManager()
+	{
+		Instance = this;
+	}
+
 	public abstract void AskForNotificationPermission();
 	public abstract int Cancel(int which);
 	public abstract int ClearAllNotifications();

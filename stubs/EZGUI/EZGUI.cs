@@ -31,8 +31,6 @@ public abstract class SpriteRoot : MonoBehaviour
 	private bool hidden;
 
 	public void Hide(bool hide) { hidden = hide; }
-
-	public bool IsHidden() { return hidden; }
 }
 
 public abstract class SpriteBase : SpriteRoot

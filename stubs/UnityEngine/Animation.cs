@@ -73,26 +73,10 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The default clip, played by Play(); it is one of the component's clips.</summary>
-		public AnimationClip clip
-		{
-			get { return defaultClip; }
-			set
-			{
-				defaultClip = value;
-				if (value != null && this[value.name] == null)
-					AddClip(value, value.name);
-			}
-		}
-
 		public AnimationState this[string name]
 		{
 			get { return States.TryGetValue(name, out AnimationState state) ? state : null; }
 		}
-
-		public bool isPlaying { get { return States.Values.Any(s => s.enabled); } }
-
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
 		/// <summary>Adds the clip under the name, replacing a clip of that name.</summary>
 		public void AddClip(AnimationClip clip, string newName)

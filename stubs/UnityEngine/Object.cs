@@ -22,8 +22,6 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static implicit operator bool(Object o) { return o != null; }
-
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 
 		public override int GetHashCode() { return base.GetHashCode(); }
@@ -58,8 +56,6 @@ namespace UnityEngine
 			else
 				obj.destroyed = true;
 		}
-
-		public static void DontDestroyOnLoad(Object obj) { }
 	}
 
 	public class Component : Object
@@ -136,12 +132,6 @@ namespace UnityEngine
 				Scene.coroutines.Add(coroutine);
 			return coroutine;
 		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Scene.coroutines.Where(c => c.owner == this))
-				c.done = true;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -189,8 +179,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
@@ -245,11 +233,6 @@ namespace UnityEngine
 				Scene.objects.Remove(g);
 			}
 			transform.SetParent(null);
-		}
-
-		public static GameObject Find(string name)
-		{
-			return Scene.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 
 		/// <summary>Copies this object, its components and its children; references inside the copied hierarchy point at the copies.</summary>
@@ -341,8 +324,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) { return children[index]; }
-
-		public Transform Find(string name) { return children.FirstOrDefault(c => c.gameObject.name == name); }
 
 		public Vector3 lossyScale
 		{

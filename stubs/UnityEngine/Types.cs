@@ -96,8 +96,6 @@ namespace UnityEngine
 
 	public sealed class Application
 	{
-		public static bool isEditor { get { return false; } }
-
 		/// <summary>Where saved data lives; settable in this stand-in so a test can use its own folder.</summary>
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "Game");
 	}
@@ -105,7 +103,6 @@ namespace UnityEngine
 	public sealed class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
@@ -138,8 +135,6 @@ namespace UnityEngine
 		}
 
 		public static void SetString(string key, string value) { Values[key] = value; }
-
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{

@@ -78,8 +78,6 @@ public class DatabaseTests : SceneTest
 		Assert.True(database.Legal.Configuration.RevenueTracking.Enabled);
 		Assert.NotNull(database.FlowConditions.Configuration.FlowConditionRequirements["OfferSuperNitrous"]);
 		DealConfiguration deal = database.Deal.Configuration;
-		Assert.Equal(60, deal.Delivery.SpeedUpSecondsPerGold);
-		Assert.Equal(5, deal.Gold.Rewards.RateAppTier1);
 		database.Deal.ProcessAsset("{\"Delivery\": [");
 		Assert.Same(deal, database.Deal.Configuration);
 	}

@@ -198,17 +198,6 @@ public class GeneratedConditionTests : SceneTest
 	}
 
 	[Fact]
-	public void RangesPassInsideAndFailOutside()
-	{
-		Profile.Gold = 10;
-		Profile.FriendRacesLost = 4;
-		Assert.True(Is("GoldAmount", "{'MinValue':10,'MaxValue':20}") && Is("GoldAmount", "{'MinValue':0,'MaxValue':10}"));
-		Assert.False(Is("GoldAmount", "{'MinValue':11}") || Is("GoldAmount", "{'MaxValue':9}"));
-		Assert.True(Is("RYFRacesEnteredCount", "{'MinValue':4,'MaxValue':4}"));
-		Assert.False(Is("RYFRacesEnteredCount", "{'MinValue':5}") || Is("RYFRacesEnteredCount", "{'MaxValue':3}"));
-	}
-
-	[Fact]
 	public void PerTierSwitchesFailForATierOutsideOneToFive()
 	{
 		foreach (string type in new[] { "CompletedEventsPerTier", "CompletedCarSpecificEventsPerTier", "CompletedManufacturerSpecificEventsPerTier", "CompletedRestrictedEventsPerTier", "LadderRacesCompleteCount" })

@@ -1,12 +1,17 @@
 using System.IO;
 using Xunit;
 
-public class NotificationTests
+public class NotificationTests : SceneTest
 {
+	public NotificationTests()
+	{
+		Boot();
+	}
+
 	[Fact]
 	public void SchedulingCancellingReplacingAndClearing()
 	{
-		NotificationManager manager = new EditorNotificationManager();
+		NotificationManager manager = NotificationManager.Instance;
 		manager.Schedule(60, "first", "Go", 1);
 		manager.ScheduleWithTag(120, "promo", "second", "Open", 2);
 		manager.Schedule(60, "third", "Go", 3);
@@ -29,7 +34,7 @@ public class NotificationTests
 	[Fact]
 	public void GroupUpdatesReplaceTheWholeGroup()
 	{
-		NotificationManager manager = new EditorNotificationManager();
+		NotificationManager manager = NotificationManager.Instance;
 		manager.Schedule(10, "a", "Go", 3);
 		manager.Schedule(10, "b", "Go", 3);
 		manager.ScheduleReplacingGroup(10, "c", "Go", 3);

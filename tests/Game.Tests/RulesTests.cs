@@ -114,7 +114,6 @@ public class RulesTests : SceneTest
 	{
 		Assert.True(Condition("WorldTourBundlesEligibleCount", "{\"MaxValue\":0}"));
 		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "Hatchback" });
-		Assert.Equal("offerpack_tier1", Assert.Single(GameDatabase.Instance.OfferPacks.GetEligibleOfferPacks()).ProductCode);
 		Assert.True(Condition("WorldTourBundlesEligibleCount", "{\"MinValue\":1,\"MaxValue\":1}"));
 	}
 

@@ -246,6 +246,21 @@ public class ScreenTests : SceneTest
 		Assert.False(friends.carIncentiveText.gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void ShowingTheCareerMapSetsUpTheFriendsPanelUnderIt()
+	{
+		CareerModeMapScreen map = Wire(new GameObject("Map").AddComponent<CareerModeMapScreen>());
+		GameObject panel = new GameObject("Friends");
+		panel.transform.parent = map.transform;
+		Wire(panel.AddComponent<FriendsSignInScreen>());
+		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
+		Frames(2);
+		FriendsSignInScreen friends = CSRScreenManager.Instance.ActiveCSRScreen.GetComponentInChildren<FriendsSignInScreen>();
+		Assert.Equal("Friends", friends.titleText.Text);
+		Assert.Equal("Sign in to race your friends", friends.bodyText.Text);
+		Assert.Equal("Sign in and win a Mini Cooper S", friends.carIncentiveText.Text);
+	}
+
 	private static GameObject AddEQ()
 	{
 		GameObject eq = new GameObject("EQ");

@@ -106,6 +106,15 @@ public class UserAcquisitionTests : SceneTest
 	}
 
 	[Fact]
+	public void APurchaseWithoutAReceiptIsSkipped()
+	{
+		Stock();
+		SignIn("ana");
+		Buy("gold.small", null);
+		Assert.Equal(new[] { "Initialize ana" }, Tracker.Tracked);
+	}
+
+	[Fact]
 	public void PausingAndResumingAreTrackedOnceStarted()
 	{
 		Scene.ApplicationPause(true);
