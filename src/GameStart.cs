@@ -26,6 +26,7 @@ public class GameStart : MonoBehaviour
 		new AppStore();
 		new BasePlatform();
 		new BaseDevice();
+		new EditorNotificationManager();
 		new UICacheManager();
 		new VideoForRewardsManager();
 		new SceneManagerGarage();
