@@ -174,10 +174,14 @@ public class GameStateFacade : IGameState
 	}
 
 	/// <summary>
-	/// Raises the level by one; the highest level stays.
+	/// Raises the level by one; the highest level stays, and outside a theme nothing is raised.
 	/// </summary>
 	public void IncrementWorldTourThemeCompletionLevel(string themeID)
 	{
+		if (themeID == null)
+		{
+			return;
+		}
 		WorldTourThemeProgress progress = Profile.GetWorldTourProgress(themeID);
 		if (progress.CompletionLevel < Enum.GetValues(typeof(ThemeCompletionLevel)).Cast<ThemeCompletionLevel>().Max())
 		{

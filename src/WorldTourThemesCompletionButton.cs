@@ -15,10 +15,7 @@ public class WorldTourThemesCompletionButton : FancyDebugButtonWorldTourCareer
 		// The theme is re-read on each press; the label shows the level for the theme from the
 		// last press, empty before any.
 		themeID = TierXManager.Instance.CurrentThemeName;
-		if (themeID != null)
-		{
-			gs.IncrementWorldTourThemeCompletionLevel(themeID);
-		}
+		gs.IncrementWorldTourThemeCompletionLevel(themeID);
 	}
 	
 	public override void OnGUI( GUIStyle textStyle )
