@@ -27,6 +27,14 @@ public class CSRScreen : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// The screen's animation events play sounds by name.
+	/// </summary>
+	public void PlaySound(string soundName)
+	{
+		AudioManager.PlaySound(soundName);
+	}
+
 	protected virtual void Update()
 	{
 	}

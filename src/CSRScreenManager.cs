@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The stack of screen IDs and the registered screen of each. Pushes and pops wait for the next
-/// frame, or for UpdateImmediately; the screen on top is the active one.
+/// frame, or for UpdateImmediately; a copy of the screen on top is the active one.
 /// </summary>
 public class CSRScreenManager : MonoBehaviour
 {
@@ -26,15 +26,11 @@ public class CSRScreenManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The registered screen of the current screen ID; null when none is registered.
+	/// The copy of the current screen ID's registered screen made when it was shown; null when none is.
 	/// </summary>
 	public CSRScreen ActiveCSRScreen
 	{
-		get
-		{
-			CSRScreen screen;
-			return stack.Count > 0 && screens.TryGetValue(CurrentScreen, out screen) ? screen : null;
-		}
+		get { return shown; }
 	}
 
 	/// <summary>
@@ -44,9 +40,10 @@ public class CSRScreenManager : MonoBehaviour
 
 	public void RegisterScreen(CSRScreen screen)
 	{
-		screens[screen.ID] = screen;
+		// The shown copy, waking, does not take its registered screen's place.
 		if (screen != shown)
 		{
+			screens[screen.ID] = screen;
 			screen.gameObject.SetActive(false);
 		}
 	}
@@ -105,11 +102,13 @@ public class CSRScreenManager : MonoBehaviour
 		if (shown != null)
 		{
 			shown.OnDeactivate();
-			shown.gameObject.SetActive(false);
+			Destroy(shown.gameObject);
 		}
 		bool alreadyOnStack = pushed.HasValue && stack.Contains(pushed.Value);
 		changeStack();
-		shown = ActiveCSRScreen;
+		CSRScreen screen;
+		// As a screen is made from its prefab each time it is shown, the shown screen is a fresh copy.
+		shown = stack.Count > 0 && screens.TryGetValue(CurrentScreen, out screen) ? Instantiate(screen) : null;
 		if (shown != null)
 		{
 			shown.gameObject.SetActive(true);

@@ -19,6 +19,7 @@ namespace Fabric
 	{
 		public bool Mute { get; set; }
 		public bool IsPlaying { get; private set; }
+		public int Plays { get; private set; }
 		public float Volume { get; private set; } = 1f;
 		public float Pitch { get; private set; } = 1f;
 		public float Time { get; private set; }
@@ -33,7 +34,7 @@ namespace Fabric
 		{
 			switch (action)
 			{
-				case EventAction.PlaySound: IsPlaying = true; break;
+				case EventAction.PlaySound: IsPlaying = true; Plays++; break;
 				case EventAction.StopSound: IsPlaying = false; break;
 				case EventAction.SetVolume: Volume = (float)parameter; break;
 				case EventAction.SetPitch: Pitch = (float)parameter; break;

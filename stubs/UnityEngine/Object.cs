@@ -278,7 +278,7 @@ namespace UnityEngine
 			clone.transform.SetParent(parent);
 			foreach (Component c in components.Skip(1))
 			{
-				Component copy = (Component)c.MemberwiseCopy();
+				Component copy = c.Copy();
 				copy.gameObject = clone;
 				if (copy is Behaviour b)
 					b.awoken = b.started = false;
@@ -312,9 +312,16 @@ namespace UnityEngine
 
 	internal static class CloneHelper
 	{
-		private static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-
-		internal static object MemberwiseCopy(this object o) { return memberwise.Invoke(o, null); }
+		/// <summary>A new component of the type: an engine component's state and a script's public fields are copied, a script's other fields keep their initial values.</summary>
+		internal static Component Copy(this Component c)
+		{
+			Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+			for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.IsPublic || !typeof(MonoBehaviour).IsAssignableFrom(t))
+						f.SetValue(copy, f.GetValue(c));
+			return copy;
+		}
 	}
 
 	public class Transform : Component, IEnumerable

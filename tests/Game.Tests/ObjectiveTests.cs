@@ -41,7 +41,7 @@ public class ObjectiveTests : SceneTest
 
 		PopUpManager.Instance.ConfirmPopUp();
 		Assert.Equal(5, CareerModeMapScreen.mapPaneSelected);
-		Assert.Same(crew, CSRScreenManager.Instance.ActiveCSRScreen);
+		crew = ActiveScreen<CrewProgressionScreen>();
 		Assert.Equal("worldtour_intro", crew.Scene.ID);
 		Assert.True(Profile.HasSeenWorldTourIntro);
 		Assert.Contains(ObjectiveIntroduceWorldTour.ObjectiveID, Profile.ObjectivesCompleted);
@@ -72,7 +72,7 @@ public class ObjectiveTests : SceneTest
 
 		TierXManager.Instance.ProcessAsset("[{\"ID\":\"TierX_Europe\"}]");
 		PopUpManager.Instance.ConfirmPopUp();
-		Assert.Same(crew, CSRScreenManager.Instance.ActiveCSRScreen);
+		crew = ActiveScreen<CrewProgressionScreen>();
 		Assert.Null(crew.Scene);
 		Assert.False(Profile.HasSeenWorldTourIntro);
 		Assert.Equal(ObjectiveIntroduceWorldTour.ObjectiveID, ObjectiveManager.Instance.CurrentObjective.UID());
@@ -87,12 +87,12 @@ public class ObjectiveTests : SceneTest
 		TierXManager.Instance.CurrentThemeName = "TierX_Overview";
 		Assert.False(beat.OnWorldTourThemeSetupComplete());
 
-		CrewProgressionScreen crew = AddScreen<CrewProgressionScreen>();
+		AddScreen<CrewProgressionScreen>();
 		TierXManager.Instance.CurrentThemeName = "TierX_Europe";
 		Assert.Equal("Arrive in Europe", beat.Description());
 		WorldTourThemeObjectiveBeatWorldTourDecorator decorator = ObjectiveOf<WorldTourThemeObjectiveBeatWorldTourDecorator>();
 		Assert.True(beat.OnWorldTourThemeSetupComplete());
-		Assert.Equal("europe_intro", crew.Scene.ID);
+		Assert.Equal("europe_intro", ActiveScreen<CrewProgressionScreen>().Scene.ID);
 		Assert.Equal("Pick your first European race", beat.Description());
 
 		beat.OnEventSelected(null);
@@ -168,6 +168,7 @@ public class ObjectiveTests : SceneTest
 		CareerModeMapScreen map = AddScreen<CareerModeMapScreen>();
 		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
 		Frames(1);
+		map = ActiveScreen<CareerModeMapScreen>();
 		new EnterTier2PopupDataAction().Execute(null);
 		Assert.Equal(eCarTier.TIER_2, map.SelectedTier);
 		new EnterTier4PopupDataAction().Execute(null);

@@ -35,7 +35,7 @@ public class RPBoostTests : SceneTest
 		screen.BoostList.BottomFade = Child<PackedSprite>(screen.BoostList);
 		CSRScreenManager.Instance.PushScreen(ScreenID.RPBoost);
 		CSRScreenManager.Instance.UpdateImmediately();
-		return screen;
+		return ActiveScreen<RPBoostScreen>();
 	}
 
 	private static List<BoostListItem> Rows(RPBoostScreen screen)
@@ -163,7 +163,9 @@ public class RPBoostTests : SceneTest
 		Assert.Equal(ScreenID.Showroom, CSRScreenManager.Instance.CurrentScreen);
 		Assert.Equal(new[] { "E", "A" }, ShowroomScreen.CarList.Select(car => car.Key));
 
-		Rows(screen)[3].OnTap();
+		CSRScreenManager.Instance.PopScreen();
+		CSRScreenManager.Instance.UpdateImmediately();
+		Rows(ActiveScreen<RPBoostScreen>())[3].OnTap();
 		Assert.Equal(new[] { "E" }, ShowroomScreen.CarList.Select(car => car.Key));
 	}
 

@@ -85,10 +85,10 @@ public class RelayTests : SceneTest
 
 	private static ProbeScreen Show()
 	{
-		ProbeScreen screen = Screen();
+		Screen();
 		CSRScreenManager.Instance.PushScreen(ScreenID.RelayResults);
 		CSRScreenManager.Instance.UpdateImmediately();
-		return screen;
+		return ActiveScreen<ProbeScreen>();
 	}
 
 	/// <summary>Runs frames until the screen is finished; the states it went through.</summary>
@@ -189,9 +189,9 @@ public class RelayTests : SceneTest
 		{
 			CSRScreenManager.Instance.PushScreen(ScreenID.VS);
 			CSRScreenManager.Instance.UpdateImmediately();
-			screen = Screen();
 			CSRScreenManager.Instance.PopScreen();
 			CSRScreenManager.Instance.UpdateImmediately();
+			screen = ActiveScreen<ProbeScreen>();
 		}
 		Assert.Equal(State.Initialise, screen.State);
 		Assert.Equal(racesDone != 1, screen.ExitButton.GetComponentInChildren<SpriteText>().IsHidden());
@@ -323,5 +323,45 @@ public class RelayTests : SceneTest
 		Assert.Equal(430, Profile.PlayerPhysicsSetup.PerformanceIndex);
 		Assert.Equal("Muscle", CarInfoUI.Instance.CurrentCarIDKey);
 		Assert.Equal(ScreenID.Tuning, CSRScreenManager.Instance.CurrentScreen);
+	}
+
+	[Fact]
+	public void WithNoThemeCurrentTheCareerRelaysHeaderGetsTheDefaultLayout()
+	{
+		TierXManager.Instance.CurrentThemeName = null;
+		Relay(1);
+		Assert.Equal(new Color(0f, 0f, 0f, 1f), Show().HeaderParent.GetComponentInChildren<RelayHeader>().Background.color);
+	}
+
+	[Fact]
+	public void TheRevealPlaysTheFlashSoundOncePerEarlierLeg()
+	{
+		Fabric.Component flash = new GameObject("RelayFlash").AddComponent<Fabric.Component>();
+		Relay(3);
+		RunToFinished(Show());
+		Assert.Equal(2, flash.Plays);
+	}
+
+	[Fact]
+	public void AfterTuningAndBackTheScreenShowsOneRowPerLegWhereItWas()
+	{
+		Vector3[] Positions(ProbeScreen s)
+		{
+			return new[] { s.PlayerRacesParent, s.OpponentRacesParent, s.PlayerTimesParent, s.OpponentTimesParent, s.NumbersParent }
+				.SelectMany(p => p.transform.Cast<Transform>()).Select(t => t.position).ToArray();
+		}
+		Relay(0);
+		Own("Muscle", 440);
+		ProbeScreen screen = Show();
+		RunToFinished(screen);
+		Vector3[] before = Positions(screen);
+
+		screen.PlayerRacesParent.transform.GetChild(1).GetComponent<RelayRaceItemPlayer>().OnUpgradeButton();
+		Frames(1);
+		CSRScreenManager.Instance.PopScreen();
+		Frames(1);
+		screen = ActiveScreen<ProbeScreen>();
+		RunToFinished(screen);
+		Assert.Equal(before, Positions(screen));
 	}
 }

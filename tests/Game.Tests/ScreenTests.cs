@@ -45,7 +45,7 @@ public class ScreenTests : SceneTest
 		screen.MainPane.Width = 300f;
 		Show(ScreenID.Workshop);
 		Show(ScreenID.MultiplayerEvent);
-		return screen;
+		return ActiveScreen<EventScreen>();
 	}
 
 	[Fact]
@@ -109,6 +109,7 @@ public class ScreenTests : SceneTest
 		Assert.Equal(ScreenID.RPBoost, CSRScreenManager.Instance.CurrentScreen);
 		CSRScreenManager.Instance.PopScreen();
 		CSRScreenManager.Instance.UpdateImmediately();
+		screen = ActiveScreen<EventScreen>();
 
 		Event.EndTime = DateTime.UtcNow.AddMinutes(-1);
 		screen.Race();
@@ -124,11 +125,10 @@ public class ScreenTests : SceneTest
 		PopUpManager.Instance.ConfirmPopUp();
 		Assert.Equal(ScreenID.Workshop, CSRScreenManager.Instance.CurrentScreen);
 
-		int bars = screen.SpotPrizeBarParent.transform.childCount;
 		Show(ScreenID.MultiplayerEvent);
 		Assert.Equal(10, Profile.MultiplayerEventID);
 		Assert.Equal("TEXT_POPUPS_MULTIPLAYER_EVENT_ENDED_TITLE", Shown.Title);
-		Assert.Equal(bars, screen.SpotPrizeBarParent.transform.childCount);
+		Assert.Equal(0, ActiveScreen<EventScreen>().SpotPrizeBarParent.transform.childCount);
 	}
 
 	[Fact]
@@ -139,6 +139,7 @@ public class ScreenTests : SceneTest
 		InternationalCarAwardScreen.PrepareScreen("Hyper", true);
 		Show(ScreenID.Workshop);
 		Show(ScreenID.InternationalCarAward);
+		screen = ActiveScreen<InternationalCarAwardScreen>();
 		Assert.True(Profile.GetCurrentCar().IsPro);
 		Assert.Equal("Hyper", SceneManagerGarage.Instance.CurrentCar.CarDBKey);
 		Assert.Equal("Racer, you have won the pro paint scheme for", screen.BodyText.Text);
@@ -183,6 +184,7 @@ public class ScreenTests : SceneTest
 		Show(ScreenID.Workshop);
 		Show(ScreenID.Tuning);
 		Show(ScreenID.InternationalCarAward);
+		screen = ActiveScreen<InternationalCarAwardScreen>();
 		Assert.False(Profile.GetCurrentCar().IsPro);
 		Assert.Equal("Ace, you have won", screen.BodyText.Text);
 		Assert.Equal("Turbo Coupe", screen.PrizeNameText.Text);
@@ -205,6 +207,7 @@ public class ScreenTests : SceneTest
 		LiveryAwardScreen.PrepareScreen("Muscle", "Gold");
 		Show(ScreenID.Workshop);
 		Show(ScreenID.LiveryAward);
+		screen = ActiveScreen<LiveryAwardScreen>();
 		Assert.Equal(new[] { "Gold" }, Profile.UnlockedLiveries["Muscle"]);
 		Assert.Equal("Gold", Profile.GetCurrentCar().AppliedLivery);
 		Assert.Equal("Racer, you have won a new paint scheme for", screen.BodyText.Text);

@@ -85,6 +85,12 @@ public abstract class SceneTest : IDisposable
 		return component;
 	}
 
+	/// <summary>The screen shown: the manager's copy of the registered screen.</summary>
+	protected static T ActiveScreen<T>() where T : CSRScreen
+	{
+		return (T)CSRScreenManager.Instance.ActiveCSRScreen;
+	}
+
 	protected static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)
