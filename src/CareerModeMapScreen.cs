@@ -20,14 +20,8 @@ public class CareerModeMapScreen : CSRScreen
 		get { return ScreenID.CareerModeMap; }
 	}
 
-	public override void OnActivate(bool zAlreadyOnStack)
-	{
-		base.OnActivate(zAlreadyOnStack);
-		friendsPanelSetUp = false;
-	}
-
 	/// <summary>
-	/// Sets up the friends panel once per showing, after the panel has cached itself on its Start.
+	/// Sets up the friends panel once per showing (each showing is a fresh copy), after the panel has cached itself on its Start.
 	/// </summary>
 	protected override void Update()
 	{
