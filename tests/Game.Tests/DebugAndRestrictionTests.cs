@@ -243,6 +243,11 @@ public class DebugAndRestrictionTests : SceneTest
 		Assert.True(Shown.BodyAlreadyTranslated);
 		PopUpManager.Instance.ConfirmPopUp();
 
+		CashRequired withGasTank = new CashRequired(JsonConverter.DeserializeObject<RaceEventData>("{'Restrictions':[{'RestrictionType':'CASH_MORE_THAN','Cash':900000},{'RestrictionType':'HAS_EXTENDED_GAS_TANK'}]}"));
+		EventPaneRestrictionBubble.Restriction[] lines = Bubble(withGasTank);
+		AssertEntry(lines[0], "More than [#3FB63F]$900,000[#FFFFFF]", "map_restriction_cash", true);
+		AssertEntry(lines[1], "Extended gas tank", "map_restriction_fuel", true);
+
 		Profile.AddCash(100001);
 		Assert.False(more.IsRestrictionActive());
 		Assert.True(less.IsRestrictionActive());
