@@ -195,7 +195,9 @@ public class BaseCarAwardScreen : CSRScreen
 		if (twitterMessage != null)
 		{
 			twitterMessage.KillNow();
+			twitterMessage = null;
 		}
+		base.OnDeactivate();
 	}
 
 	public virtual void OnContinue()

@@ -51,6 +51,11 @@ public class EventsDatabase : ConfigurationAssetLoader
 
 		public List<T> GetAll()
 		{
+			// Until an asset is processed there is no lookup, and so no events.
+			if (database.eventIDLookUp == null)
+			{
+				return new List<T>();
+			}
 			return database.eventIDLookUp.Values.Where(predicate).Cast<T>().ToList();
 		}
 	}

@@ -61,7 +61,7 @@ public class FancyDebugButtonTierXDifficulty : FancyDebugButtonBalancing
 
 		// GUI.changed reports any control edit made so far this frame, so the toggle alone also
 		// triggers a write. With the override off, easy, challenging and difficult stay 0 and are
-		// written as zero.
+		// written as zero into the override deltas only.
 		if( GUI.changed )
 		{
 			tierXManager.OverrideDifficultyDeltas = OverrideDifficulty;
@@ -70,10 +70,10 @@ public class FancyDebugButtonTierXDifficulty : FancyDebugButtonBalancing
 			deltas.Challenging = (int)challenging;
 			deltas.Difficult = (int)difficult;
 
-			if( tierXManager.ThemeDescriptor != null && tierXManager.ThemeDescriptor.DifficultyDeltas != null )
+			if( OverrideDifficulty && tierXManager.ThemeDescriptor != null && tierXManager.ThemeDescriptor.DifficultyDeltas != null )
 			{
-				// The same values are also copied into the current theme's deltas, but only when a
-				// theme and its deltas exist.
+				// While overriding, the same values are also copied into the current theme's deltas,
+				// but only when a theme and its deltas exist.
 				deltas = tierXManager.ThemeDescriptor.DifficultyDeltas;
 
 				deltas.Easy = (int)easy;

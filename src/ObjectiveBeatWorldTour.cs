@@ -27,6 +27,8 @@ public class ObjectiveBeatWorldTour : Objective
             this.CachedObjectiveDecoratorData = currentObjectiveDecoratorData;
             // Initialise runs once per newly seen data object, before Create receives it.
             this.CachedObjectiveDecoratorData.Initialise();
+            // The previous theme's decorator is removed, so only the current one stays attached.
+            Destroy(this.CachedObjectiveDecorator);
             this.CachedObjectiveDecorator = ObjectiveDecoratorBase.Create(this, currentObjectiveDecoratorData);
         }
 

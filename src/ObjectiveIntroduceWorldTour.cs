@@ -27,7 +27,7 @@ public class ObjectiveIntroduceWorldTour : Objective
         if (!TierXManager.Instance.IsWorldTourAvailable())
             return;
 
-        if (newScreen == ScreenID.CareerModeMap)
+        if (newScreen == ScreenID.Workshop)
         {
             PopUpManager.Instance.TryShowPopUp(WorkshopScreenWorldTourPopUp(), PopUpManager.ePriority.Objective, null);
         }

@@ -133,7 +133,7 @@ public class PrizeBracketBox : MonoBehaviour
 			sprite.gameObject.SetActive(true);
 			// Height comes from the width divided by the texture's width/height ratio. A 512x256
 			// texture gives half the width.
-			sprite.Setup(sprite.width, sprite.width / (texture.width / texture.height), new Vector2(0.0f, texture.height), new Vector2(texture.width, texture.height));
+			sprite.Setup(sprite.width, sprite.width / ((float)texture.width / texture.height), new Vector2(0.0f, texture.height), new Vector2(texture.width, texture.height));
 		}
 	}
 }

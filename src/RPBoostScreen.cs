@@ -174,7 +174,7 @@ public class RPBoostScreen : CSRScreen {
 		if (bonus.MultiplierBonus != null)
 		{
 			var settings = bonus.MultiplierBonus.RPBoostScreenSettings;
-			if (settings.GroupDescription.Equals(group))
+			if (string.Equals(settings.GroupDescription, group))
 			{
 				var carDbKey = bonus.MultiplierBonus.CarDBKey;
 				carList.Add(CarDatabase.Instance.GetCar(carDbKey));

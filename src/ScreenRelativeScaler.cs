@@ -50,6 +50,8 @@ public class ScreenRelativeScaler : MonoBehaviour
 			float calculatedScale = TargetPercentage * screenDistance / targetDistance;
 			// Rounds up to the next multiple of Increment, never down.
 			float scale = Increment * Mathf.Ceil( calculatedScale / Increment );
+			// Never below the configured minimum; the squash caps below may still lower it.
+			scale = Mathf.Max( scale, MinimumScale );
 
 			// apply maxsquash to x and y separately using screen ratios
 			ConstrainScale( ref scale, screenRatios.x, MaximumSquash.x );

@@ -239,9 +239,13 @@ public class UASDKIntegration : MonoBehaviour
     // In-game events.
     public void LevelUp()
     {
+        // Abort if not initialised.
+        if (!_initialised)
+        {
+            return;
+        }
+
         int level = PlayerProfileManager.Instance.ActiveProfile.GetPlayerLevel();
-        // No _initialised check here, so Tracker.OnLeveledUp is called even before Initialise has
-        // succeeded.
         Tracker.OnLeveledUp(level);
     }
     

@@ -68,6 +68,7 @@ namespace UnityEngine
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Clamp01(float f) { return Math.Max(0f, Math.Min(1f, f)); }
 	}

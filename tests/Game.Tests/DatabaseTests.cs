@@ -40,6 +40,7 @@ public class DatabaseTests : SceneTest
 		Assert.True(events.MultiplayerEvents.ContainsEvent(10));
 		Assert.False(events.Seasons.ContainsEvent(10));
 		Assert.Equal(4, events.GetAllEvents().Count);
+		Assert.Empty(new EventsDatabase().GetAllEvents());
 
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;

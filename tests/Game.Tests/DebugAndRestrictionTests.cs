@@ -121,7 +121,7 @@ public class DebugAndRestrictionTests : SceneTest
 	}
 
 	[Fact]
-	public void TierXDifficultyWritesTheOverrideAndThemeDeltasOnlyOnAChange()
+	public void TierXDifficultyWritesTheOverrideAndThemeDeltasOnlyOnAChangeWhileOverriding()
 	{
 		TierXManager tierX = TierXManager.Instance;
 		tierX.CurrentThemeName = "TierX_Europe";
@@ -144,7 +144,7 @@ public class DebugAndRestrictionTests : SceneTest
 
 		Act(Drawn("Toggle"), false);
 		Assert.False(tierX.OverrideDifficultyDeltas);
-		Assert.Equal((0, 0, 0), (overridden.Easy, theme.Easy, theme.Difficult));
+		Assert.Equal((0, 7, 4), (overridden.Easy, theme.Easy, theme.Difficult));
 	}
 
 	private static string[] PinButtons()

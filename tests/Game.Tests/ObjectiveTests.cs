@@ -32,7 +32,7 @@ public class ObjectiveTests : SceneTest
 		Assert.Null(PopUpManager.Instance.ShownPopUp);
 
 		UnlockWorldTour();
-		CSRScreenManager.Instance.PushScreen(ScreenID.Workshop);
+		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
 		CSRScreenManager.Instance.PopScreen();
 		Frames(1);
 		PopUp popUp = PopUpManager.Instance.ShownPopUp;
@@ -53,18 +53,18 @@ public class ObjectiveTests : SceneTest
 			CSRScreenManager.Instance.UpdateImmediately();
 			Assert.Equal(back, CSRScreenManager.Instance.CurrentScreen);
 		}
-		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
+		CSRScreenManager.Instance.PushScreen(ScreenID.Workshop);
 		Frames(1);
 		Assert.Null(PopUpManager.Instance.ShownPopUp);
 	}
 
 	[Fact]
-	public void TheMapAnnouncesTheWorldTourAndAMissingSceneLeavesTheObjectiveOpen()
+	public void TheWorkshopAnnouncesTheWorldTourAndAMissingSceneLeavesTheObjectiveOpen()
 	{
 		CrewProgressionScreen crew = AddScreen<CrewProgressionScreen>();
 		Frames(1);
 		UnlockWorldTour();
-		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
+		CSRScreenManager.Instance.PushScreen(ScreenID.Workshop);
 		Frames(1);
 		Assert.Equal("TEXT_POPUPS_WT_FIRSTANNOUNCE", PopUpManager.Instance.ShownPopUp.BodyText);
 		Assert.Equal(PopUpManager.Instance.graphics_raceOfficialPrefab, PopUpManager.Instance.ShownPopUp.BundledGraphicPath);

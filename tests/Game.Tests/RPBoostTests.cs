@@ -68,7 +68,8 @@ public class RPBoostTests : SceneTest
 		return ",\"Window\":{\"Start\":\"" + DateTime.UtcNow.AddHours(startHours).ToString("o") + "\",\"End\":\"" + DateTime.UtcNow.AddHours(endHours).ToString("o") + "\"}";
 	}
 
-	/// <summary>Season 1 is past, so cars of season 2 are future ones; the player drives E.</summary>
+	/// <summary>Season 1 is past, so cars of season 2 are future ones; the player drives E. A's 0.2
+	/// boost has no group description.</summary>
 	private static RPBoostScreen ShowBonusList()
 	{
 		CarDatabase.Instance.ProcessAsset("[{\"Key\":\"A\",\"CashPrice\":1},{\"Key\":\"B\",\"CashPrice\":1},{\"Key\":\"C\"},{\"Key\":\"D\",\"CashPrice\":1,\"CarUnlocksInSeason\":2},{\"Key\":\"E\",\"CarUnlocksInSeason\":2}]");
@@ -77,7 +78,7 @@ public class RPBoostTests : SceneTest
 		LoadBonuses(
 			Car("A", "0.6", "G"), Car("B", "0.4", "G"),
 			Car("A", "0.7", "K"), Car("E", "0.05", "K"),
-			Car("A", "0.2"), Car("A", "0.9", "", "true"),
+			Bonus("CAR_SPECIFIC_BONUS", "0.2", ",\"MultiplierBonus\":{\"CarDBKey\":\"A\",\"RPBoostScreenSettings\":{\"GroupDescription\":null}}"), Car("A", "0.9", "", "true"),
 			Car("X", "0.91"), Car("C", "0.92"), Car("D", "0.93"),
 			Car("E", "0.25"),
 			Bonus("RP_BONUS_EVENT", "0.3", Window(1, 2)), Bonus("RP_BONUS_EVENT", "0.35", Window(30, 31)),

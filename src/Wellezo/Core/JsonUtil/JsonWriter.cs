@@ -234,7 +234,12 @@ namespace Wellezo.Core.JsonUtil
         {
             // The key is written through BeforeValue, so a pending comma precedes it. The key flag
             // is set first so the object check in BeforeValue passes. The flag stays set after the
-            // ':', allowing exactly one value.
+            // ':', allowing exactly one value. A key is allowed only directly inside an object and
+            // not right after another key.
+            if (groups.Count == 0 || groups.Peek() != GroupType.Object || objectKeyWritten)
+            {
+                throw new InvalidOperationException("Attempted to write an object key when a value was expected.");
+            }
             objectKeyWritten = true;
             BeforeValue();
             WriteStringEscaped(str, 0, str.Length);
@@ -278,6 +283,8 @@ namespace Wellezo.Core.JsonUtil
         private void BeginSequence(char c)
         {
 	        BeforeValue();
+	        // The new group starts with no key written.
+	        objectKeyWritten = false;
 	        mWriter.Write(c);
 	        // After '[' or '{', the indent is one deeper than the stack before the push, which
 	        // matches the new group's depth.
@@ -358,6 +365,12 @@ namespace Wellezo.Core.JsonUtil
 
             // last character written, ignoring whitespace
             char prevChar = ' ';
+
+            // groups opened before this text belong to the writer and are not closed by it
+            int depth = groups.Count;
+
+            // the last string is an object key that has not yet had its colon
+            bool inKey = false;
             
             for (int i = 0; i < length; i++)
             {
@@ -476,6 +489,11 @@ namespace Wellezo.Core.JsonUtil
 
                 if (!inNumber && !inString)
                 {
+                    // Like any other value, a literal cannot directly follow a finished value.
+                    if ((c == 'n' || c == 'f' || c == 't') && (prevChar == ']' || prevChar == '}' || prevChar == 'e' || prevChar == 'l' || prevChar == '"' || char.IsDigit(prevChar)))
+                    {
+                        throw new ArgumentException(string.Format("Unexpected literal start {0} in serialized json string at index {1}.  String: {2}", c, i, str.ToString()));
+                    }
                     switch (c)
                     {
                         case ' ':
@@ -498,7 +516,7 @@ namespace Wellezo.Core.JsonUtil
                         case ']':
 				            // A closer right after ':' or ',' would leave a missing value. The pop
 				            // happens even if a later condition fails.
-				            if (groups.Count == 0 || groups.Pop() != GroupType.Array || prevChar == ':' || prevChar == ',')
+				            if (groups.Count == depth || groups.Pop() != GroupType.Array || prevChar == ':' || prevChar == ',')
 				            {
 					            throw new ArgumentException (string.Format("Serialized JSON string will unexpectedly terminate an array at index {0}.  String: {1}", i, str.ToString()));
 				            }
@@ -515,7 +533,7 @@ namespace Wellezo.Core.JsonUtil
                             EmitNewline(groups.Count);
                             continue;
                         case '}':
-				            if (groups.Count == 0 || groups.Pop() != GroupType.Object || prevChar == ':' || prevChar == ',')
+				            if (groups.Count == depth || groups.Pop() != GroupType.Object || prevChar == ':' || prevChar == ',' || inKey)
 				            {
 					            throw new ArgumentException (string.Format("Serialized JSON string will unexpectedly terminate an object at index {0}.  String: {1}", i, str.ToString()));
 				            }
@@ -528,9 +546,10 @@ namespace Wellezo.Core.JsonUtil
                             {
                                 throw new ArgumentException (string.Format("Unexpected colon not after a string terminator for an object key at index {0}.  String: {1}", i, str.ToString()));
                             }
+                            inKey = false;
                             break;
 				        case ',':
-                            if (prevChar != '"' && prevChar != '}' && prevChar != ']' && prevChar != 'l' && prevChar != 'e' && !char.IsDigit(prevChar))
+                            if (inKey || (prevChar != '"' && prevChar != '}' && prevChar != ']' && prevChar != 'l' && prevChar != 'e' && !char.IsDigit(prevChar)))
 				            {
                                 throw new ArgumentException (string.Format("Unexpected comma in serialized JSON string at index {0}.  String: {1}", i, str.ToString()));
 				            }
@@ -583,6 +602,8 @@ namespace Wellezo.Core.JsonUtil
                                 throw new ArgumentException (string.Format("Unexpected string start in serialized json string at index {0}.  String: {1}", i, str.ToString()));
 				            }
                             inString = true;
+                            // A string opening an object's entry is its key.
+                            inKey = groups.Count > 0 && groups.Peek() == GroupType.Object && (prevChar == '{' || prevChar == ',');
 				            break;
 			            case '-':
 			            case '0':
