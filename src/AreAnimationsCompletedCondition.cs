@@ -6,16 +6,16 @@ public class AreAnimationsCompletedCondition : EligibilityConditionBase
     /// </summary>
     protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
     {
-        string tierId = TierXManager.Instance.ThemeDescriptor.ID;
-        int countOfAnimationsComplateted = 0;
+        string themeId = TierXManager.Instance.ThemeDescriptor.ID;
+        int countOfAnimationsCompleted = 0;
         foreach (string key in details.StringValues)
         {
-            if (PlayerProfileManager.Instance.ActiveProfile.IsAnimationCompletedForWorldTourEventID(tierId, key))
+            if (PlayerProfileManager.Instance.ActiveProfile.IsAnimationCompletedForWorldTourEventID(themeId, key))
             {
-                countOfAnimationsComplateted++;
+                countOfAnimationsCompleted++;
             }
         }
-        return IsInRange(countOfAnimationsComplateted, details);
+        return IsInRange(countOfAnimationsCompleted, details);
     }
 
     protected override string HumanReadableValidConditionString(EligibilityConditionDetails details)

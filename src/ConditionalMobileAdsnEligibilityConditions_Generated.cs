@@ -380,8 +380,8 @@ public class HasSeenPopupCountCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid( IGameState gameState, EligibilityConditionDetails details )
 	{
-		var res = PlayerProfileManager.Instance.ActiveProfile.GetPopupSeenCount(details.IntValue);
-		return IsInRange( res, details );
+		var seenCount = PlayerProfileManager.Instance.ActiveProfile.GetPopupSeenCount(details.IntValue);
+		return IsInRange( seenCount, details );
 	}
 }
 public class HasVisitedMechanicScreenCondition : EligibilityConditionBase
@@ -605,18 +605,18 @@ public class TimePastSincePopupSeenCondition : EligibilityConditionBase
 
 		System.DateTime popupSeenFirstTime = PlayerProfileManager.Instance.ActiveProfile.GetPopupFirstSeenTime(details.IntValue);
 		
-		System.DateTime popupEEndTime = popupSeenFirstTime.Add(details.TimeSpanDifference);
+		System.DateTime popupEndTime = popupSeenFirstTime.Add(details.TimeSpanDifference);
 		// Compared against UTC time, while the bundle-offer check uses local time. The stored
 		// first-seen time has to be in UTC for this difference to be right.
-		System.TimeSpan timerRemaining = (popupEEndTime.Subtract( CSRDateTime.UtcNow ));
+		System.TimeSpan timerRemaining = (popupEndTime.Subtract( CSRDateTime.UtcNow ));
 		return (timerRemaining < System.TimeSpan.Zero);
 	}
 	protected override string HumanReadableValidConditionString( EligibilityConditionDetails details )
 	{
 		System.DateTime popupSeenFirstTime = PlayerProfileManager.Instance.ActiveProfile.GetPopupFirstSeenTime(details.IntValue);
 		
-		System.DateTime popupEEndTime = popupSeenFirstTime.Add(details.TimeSpanDifference);
-		System.TimeSpan timerRemaining = (popupEEndTime.Subtract( CSRDateTime.UtcNow ));
+		System.DateTime popupEndTime = popupSeenFirstTime.Add(details.TimeSpanDifference);
+		System.TimeSpan timerRemaining = (popupEndTime.Subtract( CSRDateTime.UtcNow ));
 		return string.Format(" The popup with ID{0} was seen at {1}. The time needed to pass is {2}. The time remaining is  {3}",details.IntValue,popupSeenFirstTime,details.TimeSpanDifference,timerRemaining);
 	}
 }

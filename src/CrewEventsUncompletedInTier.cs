@@ -4,11 +4,11 @@ public class CrewEventsUncompletedInTier : EligibilityConditionBase {
     /// Uncompleted events in the tier's crew battle group; with no crew battle the count is zero.
     /// </summary>
     protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details) {
-        RaceEventData careeCrewBattle = RaceEventQuery.Instance.GetCrewBattleEvent(GameDatabase.Instance.CareerConfiguration.CareerRaceEvents.GetTierEvents(details.TierEnum), false);
+        RaceEventData careerCrewBattle = RaceEventQuery.Instance.GetCrewBattleEvent(GameDatabase.Instance.CareerConfiguration.CareerRaceEvents.GetTierEvents(details.TierEnum), false);
         int uncompletedCrewEvents;
-        if (careeCrewBattle != null) {
+        if (careerCrewBattle != null) {
             // Example: a group of 5 events with 2 complete gives 3.
-            uncompletedCrewEvents = careeCrewBattle.Parent.NumOfEvents() - careeCrewBattle.Parent.NumEventsComplete();
+            uncompletedCrewEvents = careerCrewBattle.Parent.NumOfEvents() - careerCrewBattle.Parent.NumEventsComplete();
         } else {
             uncompletedCrewEvents = 0;
         }

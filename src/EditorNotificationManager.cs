@@ -117,7 +117,7 @@ public class EditorNotificationManager : NotificationManager
 	}
 	public override string GetScheduledNotificationDebugLog()
 	{
-		string str = string.Empty;
+		string debugLog = string.Empty;
 		foreach(NotificationData data in m_notificationList)
 		{
             string time;
@@ -125,7 +125,7 @@ public class EditorNotificationManager : NotificationManager
             // Formatted day first, e.g. 05/03/2024 14:30:00 for 5 March.
             time = timeStamp.ToString(@"dd/MM/yyyy HH:mm:ss");
 
-			str += "Time:" + time + 
+			debugLog += "Time:" + time + 
 				", Number:" + data.number +
 				", Fired:" + data.isFired + 
 				", GroupID:" + data.groupId +
@@ -134,7 +134,7 @@ public class EditorNotificationManager : NotificationManager
 				"\nButton:  " + data.buttonText +
 				"\n\n";
 		}
-		return str;
+		return debugLog;
 	}
 }
 

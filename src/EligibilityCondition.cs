@@ -48,11 +48,11 @@ public class EligibilityCondition
 		{
 			if (!ConditionTypes.TryGetValue(typeName ?? string.Empty, out Type type))
 			{
-				Type assemblyType = typeof(EligibilityConditionBase);
+				Type conditionBaseType = typeof(EligibilityConditionBase);
 				foreach (string name in new[] { typeName + "Condition", typeName })
 				{
-					Type candidate = assemblyType.Assembly.GetType(name);
-					if (candidate != null && assemblyType.IsAssignableFrom(candidate) && !candidate.IsAbstract)
+					Type candidate = conditionBaseType.Assembly.GetType(name);
+					if (candidate != null && conditionBaseType.IsAssignableFrom(candidate) && !candidate.IsAbstract)
 					{
 						type = candidate;
 						break;
