@@ -40,7 +40,7 @@ public class EligibilityRequirements
 			{
 				return "PossibleGameState has no required conditions.";
 			}
-			return "   " + ConvertListToSeporatedString("\n   AND\n   ", Conditions);
+			return "   " + ConvertListToSeparatedString("\n   AND\n   ", Conditions);
 		}
 	}
 
@@ -81,14 +81,14 @@ public class EligibilityRequirements
 		{
 			return "EligibilityRequirements has no possible game states.";
 		}
-		return ConvertListToSeporatedString("\nOR\n", PossibleGameStates);
+		return ConvertListToSeparatedString("\nOR\n", PossibleGameStates);
 	}
 
 	/// <summary>
 	/// Joins the list with the separator placed only between items, giving an empty string for an
 	/// empty list.
 	/// </summary>
-	private static string ConvertListToSeporatedString<T>(string separator, List<T> list)
+	private static string ConvertListToSeparatedString<T>(string separator, List<T> list)
 	{
 		string text = string.Empty;
 		for (int i = 0; i < list.Count; i++)
