@@ -67,9 +67,8 @@ public class CompleteWorldTourEventsDebugButton : FancyDebugButtonWorldTourCaree
 		var buttonCompleteSeqText = "Complete";
 		foreach (ScheduledPin pin in scheduledPins)
 		{
-			var pinID = pin.ID;
 			GUILayout.BeginHorizontal();
-			if (GUILayout.Button(pinID, GUILayout.Height(60)))
+			if (GUILayout.Button(pin.ID, GUILayout.Height(60)))
 			{
 				// The button labelled with the pin ID records the pin as a win.
 				gameState.SetPinToRaced(currentTheme, pin, true);

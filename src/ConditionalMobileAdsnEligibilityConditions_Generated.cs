@@ -120,8 +120,7 @@ public class ObjectiveCompleteCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid( IGameState gameState, EligibilityConditionDetails details )
 	{
-		bool bIsObjectiveComplete = LegacyObjectivesManager.IsLegacyObjectiveCompleted(details.ObjectiveEnum);
-		return bIsObjectiveComplete;
+		return LegacyObjectivesManager.IsLegacyObjectiveCompleted(details.ObjectiveEnum);
 	}
 }
 public class PlayedCurrentSeasonCondition : EligibilityConditionBase
