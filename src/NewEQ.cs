@@ -45,7 +45,7 @@ public class NewEQ : MonoBehaviour
 		triangles = new int[6 * NumBarsH];
 
         // The first dimension must match history and the wrap of pos in DrawEQ.
-        sampleHistory = new int[3, numberOfSamples];
+        sampleHistory = new int[history, numberOfSamples];
 
 		mesh = GetComponent<MeshFilter>().mesh;
 		
@@ -66,7 +66,7 @@ public class NewEQ : MonoBehaviour
 		
 		// pos cycles 0 to 2, writing over the oldest history slot each step.
 		pos++;
-		if (pos >= 3)
+		if (pos >= history)
 		{
 			pos = 0;
 		}
