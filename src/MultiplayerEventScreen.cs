@@ -33,7 +33,7 @@ public class MultiplayerEventScreen : BaseMultiplayerHubScreen {
         this.EventDescription.text = LocalisationManager.Translate(this.currentMultiplayerEvent.GetDescription());
         this.EventTitle.text = LocalisationManager.Translate(this.currentMultiplayerEvent.GetTitle()).ToUpper();
         this.EventNarrative.text = LocalisationManager.Translate(this.currentMultiplayerEvent.GetNarrative());
-        TexturePack.RequestTextureFromBundle(this.currentMultiplayerEvent.Icon, ((TexturePack.TextureLoadedDelegate)((tex) => {
+        TexturePack.RequestTextureFromBundle(this.currentMultiplayerEvent.Icon, (tex) => {
             this.SetFadeInSpriteTextureAndResizeToFit(tex, this.EventIcon);
             this.SetClipPosition();
             if ((this.currentTheme.Premium == false)) {
@@ -44,7 +44,7 @@ public class MultiplayerEventScreen : BaseMultiplayerHubScreen {
             }
             this.EventIcon.StartFade();
             this.EventIcon.gameObject.SetActive(true);
-        })));
+        });
         if (this.currentTheme.UsesSnapshot) {
             this.CarSnapshot.Setup(this.currentTheme, (()=>{
                 this.CarSnapshotSprite.StartFade();
@@ -52,12 +52,12 @@ public class MultiplayerEventScreen : BaseMultiplayerHubScreen {
 			}));
         }
         else {
-            TexturePack.RequestTextureFromBundle(this.currentMultiplayerEvent.Feature, ((TexturePack.TextureLoadedDelegate)((tex) => {
+            TexturePack.RequestTextureFromBundle(this.currentMultiplayerEvent.Feature, (tex) => {
                 this.SetFadeInSpriteTextureAndResizeToFitAndScale(tex, this.FeatureImage, new Vector2(featureImageScale, featureImageScale));
                 if ((this.currentTheme.Premium == false)) {
                     this.FeatureImage.transform.Translate(0f, 0.13f, 0f);
                 }
-            })));
+            });
         }
     }
     
