@@ -52,8 +52,8 @@ public abstract class ObjectiveDecoratorBase : Objective
 
         if (mapping.ContainsKey(data.ObjectiveDecoratorTypeEnum))
         {
-            Type objType = mapping[data.ObjectiveDecoratorTypeEnum];
-            ObjectiveDecoratorBase decoratorInstance = gameObject.AddComponent(objType) as ObjectiveDecoratorBase;
+            Type decoratorType = mapping[data.ObjectiveDecoratorTypeEnum];
+            ObjectiveDecoratorBase decoratorInstance = gameObject.AddComponent(decoratorType) as ObjectiveDecoratorBase;
             decoratorInstance.Initialise(objectiveToDecorate, data);
             return decoratorInstance;
         }

@@ -267,11 +267,11 @@ public class RPBoostScreen : CSRScreen {
 		ActiveBonuses.Clear();
 		InactiveBonuses.Clear();
 
-		var currentVideoAd = VideoAdAvailable();
+		var isVideoAdAvailable = VideoAdAvailable();
 		// A change in video ad availability forces a rebuild on its own, since the ad row is added
 		// or dropped with it.
-		BonusesChanged = WasVideoAdAvailable != currentVideoAd;
-		WasVideoAdAvailable = currentVideoAd;
+		BonusesChanged = WasVideoAdAvailable != isVideoAdAvailable;
+		WasVideoAdAvailable = isVideoAdAvailable;
 		var futureEventBonus = (RPBonus)null;
 		var futureEventBonusTime = new TimeSpan(Int64.MaxValue);
 		var isAnyEventStarted = false;
@@ -373,7 +373,7 @@ public class RPBoostScreen : CSRScreen {
 				if (AdBonus.AwardThisBonus()) {
 					ActiveBonuses.Add(AdBonus);
 					bonusDesignation = 1;
-				} else if (currentVideoAd) {
+				} else if (isVideoAdAvailable) {
 					InactiveBonuses.Add(AdBonus);
 					bonusDesignation = 2;
 				} else {

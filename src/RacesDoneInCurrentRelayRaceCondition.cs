@@ -5,7 +5,7 @@ public class RacesDoneInCurrentRelayRaceCondition : EligibilityConditionBase
     protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
     {
         // Races done come from RelayManager, not gameState; details give the range.
-        int diff = RelayManager.GetRacesDone();
-        return IsInRange(diff, details);
+        int racesDone = RelayManager.GetRacesDone();
+        return IsInRange(racesDone, details);
     }
 }
