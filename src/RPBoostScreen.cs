@@ -272,7 +272,7 @@ public class RPBoostScreen : CSRScreen {
 		// or dropped with it.
 		BonusesChanged = WasVideoAdAvailable != isVideoAdAvailable;
 		WasVideoAdAvailable = isVideoAdAvailable;
-		var futureEventBonus = (RPBonus)null;
+		RPBonus futureEventBonus = null;
 		var futureEventBonusTime = new TimeSpan(Int64.MaxValue);
 		var isAnyEventStarted = false;
 
