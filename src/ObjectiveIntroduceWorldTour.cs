@@ -39,7 +39,7 @@ public class ObjectiveIntroduceWorldTour : Objective
 
     PopUp WorkshopScreenWorldTourPopUp()
     {
-        PopUp newPopUp = new PopUp
+        return new PopUp
         {
             Title = "TEXT_POPUPS_WT_FIRSTANNOUNCE_TITLE",
             BodyText = "TEXT_POPUPS_WT_FIRSTANNOUNCE",
@@ -49,13 +49,11 @@ public class ObjectiveIntroduceWorldTour : Objective
             BundledGraphicPath = PopUpManager.Instance.graphics_raceOfficialPrefab,
             ImageCaption = "TEXT_NAME_RACE_OFFICIAL",
         };
-
-        return newPopUp;
     }
 
     PopUp HomeScreenWorldTourPopUp()
     {
-        PopUp newPopUp = new PopUp
+        return new PopUp
         {
             Title = "TEXT_POPUPS_WT_FIRSTANNOUNCE_TITLE",
             BodyText = "TEXT_POPUPS_WT_COUNTRYANNOUNCE_ITALY_PLAYNOW",
@@ -65,8 +63,6 @@ public class ObjectiveIntroduceWorldTour : Objective
             BundledGraphicPath = PopUpManager.Instance.graphics_agentPrefab,
             ImageCaption = "TEXT_NAME_AGENT",
         };
-
-        return newPopUp;
     }
 
     /// <summary>
