@@ -5,15 +5,15 @@ public class WorldTourScheduledPinAgeCondition : EligibilityConditionBase
 		string themeID = WorldTourThemeID(gameState, details);
 		int pinScheduleRacesWonSinceStateChange = gameState.GetPinScheduleRacesWonSinceStateChange(themeID);
 		ScheduledPinLifetimeData pinLifetimeData = gameState.GetPinLifetimeData(themeID, details.StringValue);
-		int num = pinLifetimeData.RaceCountFirstShownAt;
+		int firstShownAt = pinLifetimeData.RaceCountFirstShownAt;
 		// A negative first-shown count means the pin was never shown, so the age below comes out
 		// as zero.
-		if (num < 0)
+		if (firstShownAt < 0)
 		{
-			num = pinScheduleRacesWonSinceStateChange;
+			firstShownAt = pinScheduleRacesWonSinceStateChange;
 		}
 		// Example: 12 races won since the state change, first shown at 9, gives an age of 3.
-		int sequenceLevel = pinScheduleRacesWonSinceStateChange - num;
-		return IsInRange(sequenceLevel, details);
+		int pinAge = pinScheduleRacesWonSinceStateChange - firstShownAt;
+		return IsInRange(pinAge, details);
 	}
 }

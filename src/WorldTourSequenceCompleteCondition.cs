@@ -4,10 +4,10 @@ public class WorldTourSequenceCompleteCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
 	{
-		List<string> list = WorldTourThemeIDs(gameState, details);
+		List<string> themeIDs = WorldTourThemeIDs(gameState, details);
 		// Each theme is checked for completion of the named sequence, and the match requirement
 		// decides how many themes must pass.
-		return AreMatchesValid(list, SequenceComplete, gameState, details);
+		return AreMatchesValid(themeIDs, SequenceComplete, gameState, details);
 	}
 
 	private bool SequenceComplete(string theme, IGameState gameState, EligibilityConditionDetails details)

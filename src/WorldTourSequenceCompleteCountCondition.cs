@@ -2,17 +2,17 @@ public class WorldTourSequenceCompleteCountCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
 	{
-		int num = 0;
+		int completeCount = 0;
 		string themeID = WorldTourThemeID(gameState, details);
 		foreach (string stringValue in details.StringValues)
 		{
 			if (gameState.IsSequenceComplete(themeID, stringValue))
 			{
-				num++;
+				completeCount++;
 			}
 		}
 		// With no sequence names the count is zero and that zero is what gets range-checked.
-		return IsInRange(num, details);
+		return IsInRange(completeCount, details);
 	}
 
 	protected override string HumanReadableValidConditionString(EligibilityConditionDetails details)

@@ -4,15 +4,15 @@ public class WorldTourSequenceLevelRacedCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
 	{
-		List<string> list = WorldTourThemeIDs(gameState, details);
+		List<string> themeIDs = WorldTourThemeIDs(gameState, details);
 		// With no matching themes -1 is range-checked, so a range starting at 0 fails.
-		int num = -1;
-		if (list.Count > 0)
+		int lastRacedLevel = -1;
+		if (themeIDs.Count > 0)
 		{
 			// Takes the highest last-raced level over all matching themes.
-			num = list.MaxValue((string t) => gameState.LastRacedEventSequenceLevel(t, details.StringValue));
+			lastRacedLevel = themeIDs.MaxValue((string t) => gameState.LastRacedEventSequenceLevel(t, details.StringValue));
 		}
-		return IsInRange(num, details);
+		return IsInRange(lastRacedLevel, details);
 	}
 
 	protected override string HumanReadableValidConditionString(EligibilityConditionDetails details)

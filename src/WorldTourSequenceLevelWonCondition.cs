@@ -4,15 +4,15 @@ public class WorldTourSequenceLevelWonCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
 	{
-		List<string> list = WorldTourThemeIDs(gameState, details);
+		List<string> themeIDs = WorldTourThemeIDs(gameState, details);
 		// With no matching themes -1 is range-checked, so a range starting at 0 fails.
-		int num = -1;
-		if (list.Count > 0)
+		int lastWonLevel = -1;
+		if (themeIDs.Count > 0)
 		{
 			// Takes the highest last-won level over all matching themes.
-			num = list.MaxValue((string t) => gameState.LastWonEventSequenceLevel(t, details.StringValue));
+			lastWonLevel = themeIDs.MaxValue((string t) => gameState.LastWonEventSequenceLevel(t, details.StringValue));
 		}
-		return IsInRange(num, details);
+		return IsInRange(lastWonLevel, details);
 	}
 
 	protected override string HumanReadableValidConditionString(EligibilityConditionDetails details)

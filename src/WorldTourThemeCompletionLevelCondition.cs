@@ -4,16 +4,16 @@ public class WorldTourThemeCompletionLevelCondition : EligibilityConditionBase
 {
 	protected override bool IsConditionValid(IGameState gameState, EligibilityConditionDetails details)
 	{
-		List<string> list = WorldTourThemeIDs(gameState, details);
+		List<string> themeIDs = WorldTourThemeIDs(gameState, details);
 		// With no matching themes 0 is range-checked, unlike the -1 used by the raced and won
 		// level conditions.
-		int num = 0;
-		if (list.Count > 0)
+		int completionLevel = 0;
+		if (themeIDs.Count > 0)
 		{
 			// The completion level is cast to int so the maximum can be taken across themes.
-			num = list.MaxValue((string themeID) => (int)gameState.GetWorldTourThemeCompletionLevel(themeID));
+			completionLevel = themeIDs.MaxValue((string themeID) => (int)gameState.GetWorldTourThemeCompletionLevel(themeID));
 		}
-		return IsInRange(num, details);
+		return IsInRange(completionLevel, details);
 	}
 
 	protected override string HumanReadableValidConditionString(EligibilityConditionDetails details)
