@@ -75,13 +75,13 @@ public class WorldTourThemeObjectiveBeatWorldTourDecorator : ObjectiveDecoratorB
             {
                 // The level is raised only when the player confirms the popup, not when it is
                 // shown.
-                Action pushNotHereButtonAction =
+                Action confirmAction =
                 () => {
                     PopupConfirmCallback("OnWorldTourThemeSetupComplete", popupObjective.IncreaseThemeCompletionLevelAfterPopup);
                 };
 
                 PopUpManager.Instance.TryShowPopUp(popupData.GetPopup(
-                    new PopUpButtonAction(pushNotHereButtonAction)),
+                    new PopUpButtonAction(confirmAction)),
                     PopUpManager.ePriority.Objective, null);
 
                 // Returning here means a shown popup always takes precedence over the narrative.
