@@ -17,9 +17,9 @@ public class SpotPrizeBarBox : MonoBehaviour
 		// With text width 100 and Padding 20, Middle becomes 120 wide and the caps sit at ±60.
 		Middle.SetSize(Content.TotalWidth+Padding, Middle.height);
 
-		float	dimensions = 0.5f * Middle.width;
-		Left.transform.localPosition = new Vector3(-dimensions  , 0.0f, 0.0f);
-		Right.transform.localPosition = new Vector3( dimensions  , 0.0f, 0.0f);
+		float	halfWidth = 0.5f * Middle.width;
+		Left.transform.localPosition = new Vector3(-halfWidth  , 0.0f, 0.0f);
+		Right.transform.localPosition = new Vector3( halfWidth  , 0.0f, 0.0f);
 	}
 	
 }
