@@ -1005,10 +1005,7 @@ public class RelayResultsScreen : CSRScreen
 
     private RaceEventData GetNextEvent( RaceEventData currentEvent )
     {
-        RaceEventData nextEvent = null;
-        nextEvent = RelayManager.GetNextRelayEvent();
-
-        return nextEvent;
+        return RelayManager.GetNextRelayEvent();
     }
 
     void GotoRace()
