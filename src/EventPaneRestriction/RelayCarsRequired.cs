@@ -70,19 +70,19 @@ namespace EventPaneRestriction
             // list text, later unowned races get blank unmet entries, and owned races get blank
             // met entries. For cars A, B, C with B and C unowned: A blank met, B "B\nC" unmet, C
             // blank unmet.
-            bool addget = true;
+            bool addList = true;
             foreach (var rc in relayCars)
             {
                 // Contains reruns the required-cars query for each relay car.
                 if (reqCars.Contains(rc))
                 {
-                    if (!addget)
+                    if (!addList)
                     {
                         bubble.AddRestriction(string.Empty, "map_restriction_manufacturer", true);
                         continue;
                     }
                     bubble.AddRestriction(reqCarsList, icon, true);
-                    addget = false;
+                    addList = false;
                     continue;
                 }
                 bubble.AddRestriction(string.Empty, "map_restriction_manufacturer", false);
