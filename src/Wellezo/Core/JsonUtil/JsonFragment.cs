@@ -140,10 +140,10 @@ namespace Wellezo.Core.JsonUtil
         {
             // Copies one char at a time from the live buffer instead of calling ToString, so no
             // intermediate string is allocated.
-            StringBuilder testSB = this.stringWriter.GetStringBuilder();
-            for (int i = 0; i < testSB.Length; i++)
+            StringBuilder thisSB = this.stringWriter.GetStringBuilder();
+            for (int i = 0; i < thisSB.Length; i++)
             {
-                sb.Append(testSB[i]);
+                sb.Append(thisSB[i]);
             }
         }
         

@@ -112,7 +112,7 @@ namespace Wellezo.Core.JsonUtil
             // The validator pushes and pops groups on the same stack as the writer. Brackets
             // opened by the inserted text must therefore be closed within it, and unmatched
             // closers throw.
-            ValidateAndWriteString(str, str.Length, (str2, i) => str2[i]);
+            ValidateAndWriteString(str, str.Length, (s, i) => s[i]);
             
             AfterValue();
         }
