@@ -27,7 +27,7 @@ public class ObjectiveTests : SceneTest
 	[Fact]
 	public void IntroducingTheWorldTourFromHomeFakesTheHistoryAndPlaysTheIntro()
 	{
-		CrewProgressionScreen crew = AddScreen<CrewProgressionScreen>();
+		AddScreen<CrewProgressionScreen>();
 		Frames(1);
 		Assert.Null(PopUpManager.Instance.ShownPopUp);
 
@@ -41,7 +41,7 @@ public class ObjectiveTests : SceneTest
 
 		PopUpManager.Instance.ConfirmPopUp();
 		Assert.Equal(5, CareerModeMapScreen.mapPaneSelected);
-		crew = ActiveScreen<CrewProgressionScreen>();
+		CrewProgressionScreen crew = ActiveScreen<CrewProgressionScreen>();
 		Assert.Equal("worldtour_intro", crew.Scene.ID);
 		Assert.True(Profile.HasSeenWorldTourIntro);
 		Assert.Contains(ObjectiveIntroduceWorldTour.ObjectiveID, Profile.ObjectivesCompleted);
@@ -61,7 +61,7 @@ public class ObjectiveTests : SceneTest
 	[Fact]
 	public void TheWorkshopAnnouncesTheWorldTourAndAMissingSceneLeavesTheObjectiveOpen()
 	{
-		CrewProgressionScreen crew = AddScreen<CrewProgressionScreen>();
+		AddScreen<CrewProgressionScreen>();
 		Frames(1);
 		UnlockWorldTour();
 		CSRScreenManager.Instance.PushScreen(ScreenID.Workshop);
@@ -72,7 +72,7 @@ public class ObjectiveTests : SceneTest
 
 		TierXManager.Instance.ProcessAsset("[{\"ID\":\"TierX_Europe\"}]");
 		PopUpManager.Instance.ConfirmPopUp();
-		crew = ActiveScreen<CrewProgressionScreen>();
+		CrewProgressionScreen crew = ActiveScreen<CrewProgressionScreen>();
 		Assert.Null(crew.Scene);
 		Assert.False(Profile.HasSeenWorldTourIntro);
 		Assert.Equal(ObjectiveIntroduceWorldTour.ObjectiveID, ObjectiveManager.Instance.CurrentObjective.UID());
@@ -202,10 +202,10 @@ public class ObjectiveTests : SceneTest
 		Frames(30);
 		Assert.Null(PopUpManager.Instance.ShownPopUp);
 
-		CareerModeMapScreen map = AddScreen<CareerModeMapScreen>();
+		AddScreen<CareerModeMapScreen>();
 		CSRScreenManager.Instance.PushScreen(ScreenID.CareerModeMap);
 		Frames(1);
-		map = ActiveScreen<CareerModeMapScreen>();
+		CareerModeMapScreen map = ActiveScreen<CareerModeMapScreen>();
 		new EnterTier2PopupDataAction().Execute(null);
 		Assert.Equal(eCarTier.TIER_2, map.SelectedTier);
 		new EnterTier4PopupDataAction().Execute(null);

@@ -145,11 +145,11 @@ public class ScreenTests : SceneTest
 	public void AProCarAwardIsGivenOnceAndContinuesToTheCredits()
 	{
 		Profile.UserName = "Racer";
-		InternationalCarAwardScreen screen = Wire(new GameObject("Award").AddComponent<InternationalCarAwardScreen>());
+		Wire(new GameObject("Award").AddComponent<InternationalCarAwardScreen>());
 		InternationalCarAwardScreen.PrepareScreen("Hyper", true);
 		Show(ScreenID.Workshop);
 		Show(ScreenID.InternationalCarAward);
-		screen = ActiveScreen<InternationalCarAwardScreen>();
+		InternationalCarAwardScreen screen = ActiveScreen<InternationalCarAwardScreen>();
 		Assert.True(Profile.GetCurrentCar().IsPro);
 		Assert.Equal("Hyper", SceneManagerGarage.Instance.CurrentCar.CarDBKey);
 		Assert.Equal("Racer, you have won the pro paint scheme for", screen.BodyText.Text);
@@ -189,12 +189,12 @@ public class ScreenTests : SceneTest
 		GameDatabase.Instance.KillSwitches.ProcessAsset("{}");
 		Profile.DisplayName = "Ace";
 		Profile.UserName = "Racer";
-		InternationalCarAwardScreen screen = Wire(new GameObject("Award").AddComponent<InternationalCarAwardScreen>());
+		Wire(new GameObject("Award").AddComponent<InternationalCarAwardScreen>());
 		InternationalCarAwardScreen.PrepareScreen("Coupe", false);
 		Show(ScreenID.Workshop);
 		Show(ScreenID.Tuning);
 		Show(ScreenID.InternationalCarAward);
-		screen = ActiveScreen<InternationalCarAwardScreen>();
+		InternationalCarAwardScreen screen = ActiveScreen<InternationalCarAwardScreen>();
 		Assert.False(Profile.GetCurrentCar().IsPro);
 		Assert.Equal("Ace, you have won", screen.BodyText.Text);
 		Assert.Equal("Turbo Coupe", screen.PrizeNameText.Text);
@@ -213,11 +213,11 @@ public class ScreenTests : SceneTest
 		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "Muscle" });
 		Profile.CarsOwned.Add(new CarGarageInstance { CarDBKey = "Coupe" });
 		Profile.CurrentlySelectedCarDBKey = "Coupe";
-		LiveryAwardScreen screen = Wire(new GameObject("Livery").AddComponent<LiveryAwardScreen>());
+		Wire(new GameObject("Livery").AddComponent<LiveryAwardScreen>());
 		LiveryAwardScreen.PrepareScreen("Muscle", "Gold");
 		Show(ScreenID.Workshop);
 		Show(ScreenID.LiveryAward);
-		screen = ActiveScreen<LiveryAwardScreen>();
+		LiveryAwardScreen screen = ActiveScreen<LiveryAwardScreen>();
 		Assert.Equal(new[] { "Gold" }, Profile.UnlockedLiveries["Muscle"]);
 		Assert.Equal("Gold", Profile.GetCurrentCar().AppliedLivery);
 		Assert.Equal("Racer, you have won a new paint scheme for", screen.BodyText.Text);
