@@ -83,8 +83,8 @@ public class DebugAndRestrictionTests : SceneTest
 		Assert.Equal(new[] { "Hatchback", "Coupe", "Muscle", "Sports", "Hyper", "MiniCooperS_RWF" }, Profile.CarsOwned.Select(c => c.CarDBKey));
 		Assert.Equal(("Hyper", "Hyper"), (Profile.CurrentlySelectedCarDBKey, CarInfoUI.Instance.CurrentCarIDKey));
 		CarGarageInstance hyper = Profile.GetCurrentCar();
-		Assert.All(hyper.UpgradeStatus.Values, upgrade => Assert.Equal((5, 5), (upgrade.levelOwned, upgrade.levelFitted)));
-		Assert.Equal(700 + 7 * 5 * CarPhysicsSetup.PP_PER_UPGRADE_LEVEL, hyper.CurrentPPIndex);
+		Assert.All(hyper.UpgradeStatus.Values, upgrade => Assert.Equal((CarUpgradeData.NUM_UPGRADE_LEVELS, CarUpgradeData.NUM_UPGRADE_LEVELS), (upgrade.levelOwned, upgrade.levelFitted)));
+		Assert.Equal(700 + 7 * CarUpgradeData.NUM_UPGRADE_LEVELS * CarPhysicsSetup.PP_PER_UPGRADE_LEVEL, hyper.CurrentPPIndex);
 		Assert.True(hyper.EliteCar);
 		Assert.False(Profile.CarsOwned.Last().EliteCar);
 		Assert.Equal(11.9f, Profile.BestCarTimes["MiniCooperS_RWF"], 4);
