@@ -8,7 +8,7 @@ public class GameCenterController
 {
 	public static GameCenterController Instance { get; private set; }
 
-	public event Action PlayAuthenticatedEvent;
+	public event Action PlayerAuthenticatedEvent;
 
 	public GameCenterController()
 	{
@@ -20,6 +20,6 @@ public class GameCenterController
 	/// </summary>
 	public void OnPlayerAuthenticated()
 	{
-		PlayAuthenticatedEvent?.Invoke();
+		PlayerAuthenticatedEvent?.Invoke();
 	}
 }

@@ -75,7 +75,7 @@ public class UASDKIntegration : MonoBehaviour
         UserManager.LoggedInEvent += UserLoggedIn;
         NativeEvents.fbDidLoginEvent += FacebookLogin;
         GooglePlayGamesController.Instance.PlayerAuthenticatedEvent += GooglePlayGamesLogin;
-        GameCenterController.Instance.PlayAuthenticatedEvent += GameCenterAuthenticate;
+        GameCenterController.Instance.PlayerAuthenticatedEvent += GameCenterAuthenticate;
         SocialController.Instance.DoesTwitterUserFollowUsEvent += TwitterFollow;
     }
     
@@ -283,7 +283,7 @@ public class UASDKIntegration : MonoBehaviour
         // The -= calls must remove the same handlers on the same controller singletons that Awake
         // subscribed to, or the handlers stay attached.
         GooglePlayGamesController.Instance.PlayerAuthenticatedEvent -= GooglePlayGamesLogin;
-        GameCenterController.Instance.PlayAuthenticatedEvent -= GameCenterAuthenticate;
+        GameCenterController.Instance.PlayerAuthenticatedEvent -= GameCenterAuthenticate;
         SocialController.Instance.DoesTwitterUserFollowUsEvent -= TwitterFollow;
 
         // Set initialise state.
