@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): renderers, materials, meshes, textures, the audio
-// listener's spectrum and the legacy animation component. Not Unity: they hold what they are given;
-// nothing is drawn or heard.
+// Stand-in for the Unity engine (UnityEngine): renderers, materials, meshes, textures and the audio
+// listener's spectrum. Not Unity: they hold what they are given; nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 
